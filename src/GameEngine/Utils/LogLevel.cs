@@ -1,0 +1,18 @@
+using System;
+
+namespace GameEngine.Utils
+{
+    /// <summary>
+    /// Log level bits; Logger.CurrentLogLevels holds the enabled ones.
+    /// </summary>
+    [Flags]
+    public enum LogLevel
+    {
+        DEBUG = 1,
+        INFO = 2,
+        WARNING = 4,
+        ERROR = 8,
+        EXCEPT = 16,
+        CRITICAL = 32,
+    }
+}

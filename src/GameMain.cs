@@ -1,0 +1,28 @@
+using UnityEngine;
+using GameEngine.Utils;
+using Logger = GameEngine.Utils.Logger;
+
+/// <summary>
+/// The start class: the scene's object carries it. It sets the game's managers going and makes the
+/// per-frame calls that nothing else makes.
+/// </summary>
+public class GameMain : MonoBehaviour
+{
+    private int m_frames = 0;
+
+    void Start()
+    {
+        Logger.Info("GameMain start, data path {0}, platform {1}", Application.dataPath, Application.platform);
+    }
+
+    void Update()
+    {
+        m_frames++;
+    }
+
+    void OnApplicationQuit()
+    {
+        Logger.Info("GameMain quit after {0} frames", m_frames);
+        Logger.Release();
+    }
+}

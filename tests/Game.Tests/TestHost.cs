@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Each test starts on a fresh stand-in scene with its own data and persistent folders.
+    /// </summary>
+    public abstract class TestHost : IDisposable
+    {
+        protected readonly string dir;
+
+        protected TestHost()
+        {
+            Engine.Reset();
+            dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Application.dataPath = Path.Combine(dir, "data");
+            Application.persistentDataPath = Path.Combine(dir, "persistent");
+            Application.temporaryCachePath = Path.Combine(dir, "cache");
+            Application.platform = RuntimePlatform.LinuxPlayer;
+            Application.isEditor = false;
+            Directory.CreateDirectory(Application.dataPath);
+        }
+
+        /// <summary>Writes a file under the data folder.</summary>
+        protected string DataFile(string relative, string text)
+        {
+            string path = Path.Combine(Application.dataPath, relative);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        protected static void Frames(int n) { Engine.Run(n); }
+
+        public virtual void Dispose()
+        {
+            Engine.Reset();
+        }
+    }
+}
