@@ -13,16 +13,21 @@ public class GameMain : MonoBehaviour
     void Start()
     {
         Logger.Info("GameMain start, data path {0}, platform {1}", Application.dataPath, Application.platform);
+        LuaScriptMgr.Instance.Start();
+        LuaScriptMgr.Instance.DoFile("Main.lua");
     }
 
     void Update()
     {
         m_frames++;
+        BezierMgr.Update(Time.deltaTime);
+        LuaScriptMgr.Instance.LuaGC(false);
     }
 
     void OnApplicationQuit()
     {
         Logger.Info("GameMain quit after {0} frames", m_frames);
+        LuaScriptMgr.SafeDestroy();
         Logger.Release();
     }
 }

@@ -14,6 +14,7 @@ namespace UnityEngine
         [NonCopied] internal GameObject m_GameObject;
 
         public GameObject gameObject { get { return m_GameObject; } }
+        public override string name { get { return m_GameObject == null ? base.name : m_GameObject.name; } set { if (m_GameObject == null) base.name = value; else m_GameObject.name = value; } }
         public Transform transform { get { return m_GameObject == null ? null : m_GameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 

@@ -85,7 +85,6 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return transform;
             Component c = (Component)Activator.CreateInstance(componentType, true);
-            c.name = name;
             Attach(c);
             if (activeInHierarchy) (c as Behaviour)?.Wake();
             return c;
@@ -205,7 +204,6 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed) continue;
                 Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                cc.name = copy.name;
                 copy.Attach(cc);
                 map[c] = cc;
             }

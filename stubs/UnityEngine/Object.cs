@@ -15,7 +15,9 @@ namespace UnityEngine
         readonly int instanceId = ++nextId;
         internal bool destroyed;
 
-        public string name { get; set; }
+        string m_Name;
+
+        public virtual string name { get { return m_Name; } set { m_Name = value; } }
         public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() { return instanceId; }
@@ -84,7 +86,7 @@ namespace UnityEngine
                     f.SetValue(to, v);
                 }
             }
-            if (from is Object fo && to is Object too) too.name = fo.name;
+            if (from is Object fo && to is Object too && !(to is Component)) too.name = fo.name;
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }

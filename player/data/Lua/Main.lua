@@ -1,0 +1,3 @@
+-- The game's main script, run by GameMain once Lua has started.
+local LayerType = GameEngine.Utils.LayerType
+print("Main.lua: " .. LayerType.LAYER_HERO .. " layer mask " .. LayerType.GetLayerMask(LayerType.LAYER_HERO))

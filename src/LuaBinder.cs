@@ -1,0 +1,22 @@
+using System;
+using LuaInterface;
+
+/// <summary>
+/// Registers the C# classes that Lua uses, each at its namespace path, then runs the callback.
+/// </summary>
+public static class LuaBinder
+{
+    public static void Bind(LuaState L, Action func)
+    {
+        GameEngine_Utils_LayerTypeWrap.Register(L);
+        GameEngine_Utils_MathUtilsWrap.Register(L);
+        GameEngine_TBGSkill_TBGSkillDataNewWrap.Register(L);
+        GameEngine_TBGSkill_TBGSkillEventNewWrap.Register(L);
+        GameEngine_Utils_BezierMgrWrap.Register(L);
+
+        if (func != null)
+        {
+            func();
+        }
+    }
+}

@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using GameEngine.TBGSkill;
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Lua as GameMain starts it: LuaScriptMgr with the bound classes and Main.lua from the data folder.
+    /// </summary>
+    public class LuaTests : TestHost
+    {
+        protected LuaScriptMgr Lua { get { return LuaScriptMgr.Instance; } }
+
+        /// <summary>Starts GameMain on a Main.lua that defines the given script.</summary>
+        protected void StartGame(string mainLua = "")
+        {
+            DataFile("Lua/Main.lua", mainLua);
+            new GameObject("GameMain", typeof(GameMain));
+            Frames(1);
+            Assert.True(LuaScriptMgr.IsValue());
+        }
+
+        protected object Eval(string expr) { return Lua.DoString("return " + expr)[0]; }
+
+        public override void Dispose()
+        {
+            LuaScriptMgr.SafeDestroy();
+            base.Dispose();
+        }
+
+        [Fact]
+        public void Lua_StartsWithItsLibraries()
+        {
+            StartGame("started = true");
+            Assert.Equal(true, Eval("started"));
+            Assert.Equal("[1,2]", Eval("require('cjson').encode({1,2})"));
+            Assert.Equal(5.0, Eval("require('cjson').decode('{\"a\":5}').a"));
+            Assert.Equal(3.0, Eval("require('lpeg').match(require('lpeg').P('ab'), 'abc')"));
+            Assert.Equal(6.0, Eval("require('bit').bor(2, 4)"));
+            Assert.Equal("table", Eval("type(require('socket.core'))"));
+            Assert.Equal("table", Eval("type(require('cjson.safe'))"));
+        }
+
+        [Fact]
+        public void LuaScriptMgr_RunsScriptsAndCallsFunctions()
+        {
+            DataFile("Lua/GameScript/Mod.lua", "return 7, 'x'");
+            StartGame("function Add(a, b) return a + b, a * b end\nConf = { v = 1 }");
+            Assert.Equal(new object[] { 1.0, 2.0 }, Lua.DoString("return 1, 2"));
+            Assert.Equal(new object[] { 7.0, "x" }, Lua.DoFile("Mod.lua"));
+            Assert.Equal(new object[] { 5.0, 6.0 }, Lua.CallFunction("Add", 2, 3));
+            Assert.Null(Lua.CallFunction("Missing"));
+            Assert.NotNull(Lua.GetLuaTable("Conf"));
+            Assert.Equal(new object[] { 3.0, 2.0 }, Lua.GetFunction("Add").Call(1, 2));
+            Assert.Throws<LuaException>(() => Lua.DoString("error('boom')"));
+
+            LuaScriptMgr.SafeDestroy();
+            Assert.False(LuaScriptMgr.IsValue());
+            Lua.Start();
+            Assert.Null(Lua.CallFunction("Add", 1, 1));
+        }
+
+        [Fact]
+        public void LuaScriptMgr_GcRunsEveryFiveUnscaledSecondsOrWhenForced()
+        {
+            StartGame();
+            string garbage = "local t = {} for i = 1, 20000 do t[i] = { i } end t = nil";
+            Lua.DoString(garbage);
+            int full = Lua.LuaGCCount();
+            Frames(100);
+            Assert.Equal(full, Lua.LuaGCCount());
+            Frames(60);
+            Assert.True(Lua.LuaGCCount() < full / 2);
+
+            Lua.DoString(garbage);
+            full = Lua.LuaGCCount();
+            Lua.LuaGC(false);
+            Assert.Equal(full, Lua.LuaGCCount());
+            Lua.LuaGC(true);
+            Assert.True(Lua.LuaGCCount() < full / 2);
+        }
+
+        [Fact]
+        public void LuaScriptMgr_StartServerUsesTheServerConfig()
+        {
+            DataFile("Lua/Config/ChnConfig/Setting.lua", "return 'client'");
+            DataFile("Lua/Config/SvrConfig/Setting.lua", "return 'server'");
+            StartGame();
+            Assert.Equal("client", Eval("require 'Setting'"));
+            LuaScriptMgr.SafeDestroy();
+            Lua.StartServer();
+            Assert.Equal("server", Eval("require 'Setting'"));
+        }
+
+        [Fact]
+        public void LayerType_BoundToLua_WithItsErrors()
+        {
+            StartGame();
+            Assert.Equal("hero", Eval("GameEngine.Utils.LayerType.LAYER_HERO"));
+            Assert.Equal((double)(1 << LayerMask.NameToLayer("hero")), Eval("GameEngine.Utils.LayerType.GetLayerMask('hero')"));
+            Assert.Equal(false, Eval("pcall(function() GameEngine.Utils.LayerType.LAYER_HERO = 'x' end)"));
+            Assert.Equal("hero", Eval("GameEngine.Utils.LayerType.LAYER_HERO"));
+            Assert.Contains("invalid arguments to ctor method: GameEngine.Utils.LayerType.New",
+                (string)Eval("select(2, pcall(GameEngine.Utils.LayerType.New, 1))"));
+            Assert.Equal(false, Eval("pcall(GameEngine.Utils.LayerType.GetLayerMask, {})"));
+            Assert.Equal(1.0, Eval("GameEngine.Utils.LayerType.GetLayerMask('Default')"));
+        }
+
+        [Fact]
+        public void MathUtils_CalledFromLua()
+        {
+            StartGame();
+            Assert.Equal(new object[] { 4660.0, 2596069104.0 },
+                Lua.DoString("local t = GameEngine.Utils.MathUtils.SplitULONG(GameEngine.Utils.MathUtils.ConvertToULONG(4660, 2596069104)) return t[1], t[2]"));
+            Assert.Equal("FF8000", Eval("GameEngine.Utils.MathUtils.toHexEncoding(GameEngine.Utils.MathUtils.parseToColor('FF8000'))"));
+            Assert.Equal(1.0, Eval("GameEngine.Utils.MathUtils.parseToColor('FF8000').r"));
+        }
+
+        [Fact]
+        public void TBGSkill_BuiltAndReadFromLua()
+        {
+            StartGame(@"
+function MakeSkill()
+    local skill = GameEngine.TBGSkill.TBGSkillDataNew.New()
+    skill.skill_id = 101
+    skill.name = 'slash'
+    local ev = GameEngine.TBGSkill.TBGSkillEventNew.New()
+    ev.start_time = 30
+    ev.attach_end = true
+    ev.childrenEvents:Add(GameEngine.TBGSkill.TBGSkillEventNew.New())
+    skill.eventList:Add(ev)
+    local list = skill:GetEventList()
+    return skill, #list, list[1].start_time, #list[1]:GetChildrenEvents()
+end");
+            object[] r = Lua.CallFunction("MakeSkill");
+            var skill = (TBGSkillDataNew)r[0];
+            Assert.Equal(101, skill.skill_id);
+            Assert.Equal("slash", skill.name);
+            Assert.True(skill.GetEventList()[0].attach_end);
+            Assert.Equal(new object[] { 1.0, 30.0, 1.0 }, new[] { r[1], r[2], r[3] });
+        }
+
+        [Fact]
+        public void BezierMgr_MovesAGivenTransformAndCallsBackOnce()
+        {
+            StartGame(@"
+ends = 0
+function Fly(tr, t)
+    BezierMgr.StartBezierMove(tr, {x=0,y=0,z=0}, {x=3,y=0,z=0}, t, function() ends = ends + 1 end, nil, 1, 1, 0, 0, 0, 0)
+end");
+            var go = new GameObject("arrow");
+            Lua.CallFunction("Fly", go.transform, 1.0);
+            Frames(15);
+            Vector3 mid = go.transform.position;
+            Assert.True(mid.x > 1f && mid.x < 2f && mid.y > 0.5f, mid.ToString());
+            Frames(20);
+            Assert.Equal(new Vector3(3, 0, 0), go.transform.position);
+            Assert.Equal(1.0, Eval("ends"));
+
+            Lua.CallFunction("Fly", go.transform, 1.0);
+            Frames(5);
+            Lua.DoString("BezierMgr.RemoveAllBezier()");
+            Vector3 stopped = go.transform.position;
+            Frames(40);
+            Assert.Equal(stopped, go.transform.position);
+            Assert.Equal(1.0, Eval("ends"));
+        }
+    }
+}
