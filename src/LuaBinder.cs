@@ -13,6 +13,11 @@ public static class LuaBinder
         GameEngine_TBGSkill_TBGSkillDataNewWrap.Register(L);
         GameEngine_TBGSkill_TBGSkillEventNewWrap.Register(L);
         GameEngine_Utils_BezierMgrWrap.Register(L);
+        EasyTouch_EventNameWrap.Register(L);
+        EasyTouch_GestureTypeWrap.Register(L);
+        EasyTouch_SwipeTypeWrap.Register(L);
+        GestureWrap.Register(L);
+        UIInput_SoftKBTypeWrap.Register(L);
 
         if (func != null)
         {

@@ -14,6 +14,8 @@ namespace UnityEngine
         RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt
     }
 
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();

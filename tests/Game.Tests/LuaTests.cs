@@ -144,6 +144,51 @@ end");
         }
 
         [Fact]
+        public void EasyTouchAndSoftKBEnums_ReadFromLua()
+        {
+            StartGame();
+            Assert.Equal(EasyTouch.SwipeType.Left, Eval("EasyTouch.SwipeType.Left"));
+            Assert.Equal("Right", Eval("tostring(EasyTouch.SwipeType.IntToEnum(2))"));
+            Assert.Equal(true, Eval("EasyTouch.SwipeType.IntToEnum(1) == EasyTouch.SwipeType.Left"));
+            Assert.Equal("Swipe", Eval("tostring(EasyTouch.GestureType.Swipe)"));
+            Assert.Equal(EasyTouch.EventName.On_Swipe, Eval("EasyTouch.EventName.On_Swipe"));
+            Assert.Equal(UIInput.SoftKBType.SystemType, Eval("UIInput.SoftKBType.SystemType"));
+            Assert.Equal(false, Eval("pcall(function() EasyTouch.SwipeType.Left = 3 end)"));
+        }
+
+        [Fact]
+        public void Gesture_CreatedFilledAndAskedFromLua()
+        {
+            var cam = new GameObject("cam", typeof(Camera)) { tag = "MainCamera" };
+            cam.transform.position = new Vector3(0, 0, -10);
+            StartGame();
+            object[] r = Lua.DoString(@"
+local g = Gesture.New()
+g.position = {x = 640, y = 360}
+g.swipeVector = {x = 0, y = 5}
+g.swipe = EasyTouch.SwipeType.Up
+g.fingerIndex = 2
+local p = g:GetTouchToWordlPoint(0, true)
+return g, g:GetSwipeOrDragAngle(), g:IsInRect({x = 600, y = 300, width = 100, height = 100}, false), p.x, p.z, g.fingerIndex, tostring(g.swipe)");
+            var g = (Gesture)r[0];
+            Assert.Equal(new Vector2(640, 360), g.position);
+            Assert.Equal(90.0, (double)r[1], 3);
+            Assert.Equal(true, r[2]);
+            Assert.Equal(0.0, (double)r[3], 3);
+            Assert.Equal(0.0, (double)r[4], 3);
+            Assert.Equal(new object[] { 2.0, "Up" }, new[] { r[5], r[6] });
+        }
+
+        [Fact]
+        public void MovingJoystick_AngleInDegreesOrRadians()
+        {
+            var move = new MovingJoystick { joystickAxis = new Vector2(1, 0) };
+            Assert.Equal(90f, move.Axis2Angle(), 3);
+            move.joystickAxis = new Vector2(0, -1);
+            Assert.Equal(Mathf.PI, move.Axis2Angle(false), 3);
+        }
+
+        [Fact]
         public void BezierMgr_MovesAGivenTransformAndCallsBackOnce()
         {
             StartGame(@"
