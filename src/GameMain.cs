@@ -1,4 +1,6 @@
 using UnityEngine;
+using GameEngine;
+using GameEngine.LoadSys;
 using GameEngine.Utils;
 using Logger = GameEngine.Utils.Logger;
 
@@ -13,11 +15,38 @@ public class GameMain : MonoBehaviour
     void Start()
     {
         Logger.Info("GameMain start, data path {0}, platform {1}", Application.dataPath, Application.platform);
+        InitRes();
+    }
+
+    /// <summary>
+    /// The bundles' dependency manifest and the load_dep list into ResMgr, then the shader list.
+    /// </summary>
+    void InitRes()
+    {
+        AssetBundleManifest manifest = LoadMainAsset(GameCommPaths.ManifestFilePath) as AssetBundleManifest;
+        TextAsset load_dep = LoadMainAsset(GameCommPaths.LoadDepFilePath) as TextAsset;
+        ResMgr.instance.Init(manifest, load_dep);
+        if (manifest != null)
+            Logger.Info("manifest loaded: {0}", GameCommPaths.ManifestFilePath);
+        else
+            Logger.Error("no manifest: {0}", GameCommPaths.ManifestFilePath);
+        ShaderMgr.instance.InitShaders(null, null, null);
+    }
+
+    static Object LoadMainAsset(string path)
+    {
+        AssetBundle bundle = AssetBundle.LoadFromFile(PathUtils.ToABResFilePathForNewLoad(path));
+        if (bundle == null)
+            return null;
+        Object asset = bundle.mainAsset;
+        bundle.Unload(false);
+        return asset;
     }
 
     void Update()
     {
         m_frames++;
+        ResMgr.instance.Update();
     }
 
     void OnApplicationQuit()

@@ -15,6 +15,8 @@ namespace UnityEngine
         [NonCopied] Transform m_Transform;
         bool m_ActiveSelf = true;
         [NonCopied] internal bool destroying;
+        /// <summary>Set on an asset bundle's prefab root: the asset is not in the scene, only its Instantiate'd copies are.</summary>
+        [NonCopied] internal bool isAsset;
         int m_Layer;
 
         public GameObject() : this("New Game Object") { }
@@ -45,7 +47,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return !destroyed && m_ActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return !destroyed && !isAsset && m_ActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public Scene scene { get { return default(Scene); } }

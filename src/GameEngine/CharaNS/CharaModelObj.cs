@@ -1018,7 +1018,7 @@ namespace GameEngine.CharaNS
             }
 
             if (!string.IsNullOrEmpty(_texturePath))
-                ResMgr.instance.CancelGettingRes(_texturePath, OnTextureLoaded);
+                ResMgr.instance.CancelGettingRes(_texturePath, OnTextureLoaded, onTextureLoadedFaild);
 
             CancelGettingCtrl();
         }

@@ -150,7 +150,7 @@ namespace GameEngine.SceneNS
 			{
 				if (!string.IsNullOrEmpty(_sceneGOPath))
 				{
-					ResMgr.instance.CancelGettingRes(_sceneGOPath, OnSceneGOLoaded);
+					ResMgr.instance.CancelGettingRes(_sceneGOPath, OnSceneGOLoaded, null);
 				}
 			}
 		}

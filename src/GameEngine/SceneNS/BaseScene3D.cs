@@ -283,7 +283,7 @@ namespace GameEngine.SceneNS
 			}
 			else if (!string.IsNullOrEmpty(_sceneGOPath))
 			{
-				ResMgr.instance.CancelGettingRes(_sceneGOPath, OnSceneGOLoaded);
+				ResMgr.instance.CancelGettingRes(_sceneGOPath, OnSceneGOLoaded, null);
 			}
 
 			if (_isAStarDataInited)
@@ -293,13 +293,13 @@ namespace GameEngine.SceneNS
 			}
 			else if (!string.IsNullOrEmpty(_astarDataPath))
 			{
-				ResMgr.instance.CancelGettingRes(_astarDataPath, OnAStarDataLoaded);
+				ResMgr.instance.CancelGettingRes(_astarDataPath, OnAStarDataLoaded, null);
 			}
 
 			// Fog has no release branch; once loaded it is only cancelled while still pending.
 			if (!_fogLoaded && !string.IsNullOrEmpty(_fogDataPath))
 			{
-				ResMgr.instance.CancelGettingRes(_fogDataPath, OnFogDataLoaded);
+				ResMgr.instance.CancelGettingRes(_fogDataPath, OnFogDataLoaded, null);
 			}
 
 			if (_skyBoxLoaded)
@@ -309,7 +309,7 @@ namespace GameEngine.SceneNS
 			}
 			else if (!string.IsNullOrEmpty(_skyboxPath))
 			{
-				ResMgr.instance.CancelGettingRes(_skyboxPath, OnSkyboxLoaded);
+				ResMgr.instance.CancelGettingRes(_skyboxPath, OnSkyboxLoaded, null);
 			}
 
 			if (_isLightMapsLoadDone)
