@@ -1,5 +1,5 @@
 /// <summary>
-/// The client's language. The default, Chinese, has no language variants of its resources.
+/// 多语言版本
 /// </summary>
 public class LanguageDefine
 {
@@ -10,17 +10,18 @@ public class LanguageDefine
 
     public delegate string GetLanguageResPathFunc(string path);
 
-    public static readonly LanguageDefine instance = new LanguageDefine();
+    private static readonly LanguageDefine _instance = new LanguageDefine();
+
+    public static LanguageDefine instance
+    {
+        get { return _instance; }
+    }
 
     public LanguageType language = LanguageType.CHN;
 
-    /// <summary>
-    /// The name the language's folders are built from, such as "Chn" in Config/ChnConfig.
-    /// </summary>
-    public static string GetLanguageStr(LanguageType type)
-    {
-        switch (type)
-        {
+    // 语言名，配置目录 Config/{0}Config 与资源路径由它组成
+    public static string GetLanguageStr(LanguageType type) {
+        switch (type) {
             case LanguageType.CHN:
                 return "Chn";
         }
@@ -28,10 +29,10 @@ public class LanguageDefine
     }
 
     /// <summary>
-    /// The path of a resource's variant in the current language, or null when it has none.
+    /// The path of the resource's variant for the current language, or null when it has none. The
+    /// default language (the only one so far) has no variants.
     /// </summary>
-    public string getLanguageResPath(string path)
-    {
+    public string getLanguageResPath(string path) {
         return null;
     }
 }

@@ -1,3 +1,4 @@
+using GameEngine.LoadSys;
 using LuaInterface;
 
 namespace LuaFramework
@@ -9,7 +10,7 @@ namespace LuaFramework
     {
         public override byte[] ReadFile(string fileName)
         {
-            return base.ReadFile(fileName);
+            return LuaResMgr.instance.getLuaDataByName(fileName);
         }
     }
 }

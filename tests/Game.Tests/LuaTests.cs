@@ -18,6 +18,7 @@ namespace Game.Tests
         protected void StartGame(string mainLua = "")
         {
             DataFile("Lua/Main.lua", mainLua);
+            Application.isEditor = true;
             new GameObject("GameMain", typeof(GameMain));
             Frames(1);
             Assert.True(LuaScriptMgr.IsValue());
@@ -28,6 +29,7 @@ namespace Game.Tests
         public override void Dispose()
         {
             LuaScriptMgr.SafeDestroy();
+            GameEngine.LoadSys.LuaResMgr.instance.destroy();
             base.Dispose();
         }
 
@@ -93,6 +95,49 @@ namespace Game.Tests
             LuaScriptMgr.SafeDestroy();
             Lua.StartServer();
             Assert.Equal("server", Eval("require 'Setting'"));
+        }
+
+        [Fact]
+        public void LuaResMgr_ServesScriptsAndProtosFromThePackedBundle()
+        {
+            var ms = new MemoryStream();
+            var bw = new BinaryWriter(ms);
+            var files = new[] {
+                new[] { "main.lua", "fromPack = true" },
+                new[] { "gamescript/datahelper/helper.lua", "return 'helper'" },
+                new[] { "mod/sub.lua", "return 'sub'" },
+                new[] { "proto/login.proto", "message Login {}" } };
+            bw.Write(files.Length);
+            foreach (string[] f in files)
+            {
+                byte[] data = System.Text.Encoding.UTF8.GetBytes(f[1]);
+                bw.Write(f[0]);
+                bw.Write(data.Length);
+                bw.Write(data);
+            }
+            Directory.CreateDirectory(Path.Combine(Application.dataPath, "data/lua"));
+            File.WriteAllBytes(Path.Combine(Application.dataPath, "data/lua/luadata.assetbundle"), ms.ToArray());
+            DataFile("Lua/Main.lua", "fromPack = false");
+            DataFile("Lua/mod/sub.lua", "return 'loose'");
+
+            new GameObject("GameMain", typeof(GameMain));
+            Frames(10);
+            Assert.True(LuaScriptMgr.IsValue());
+            Assert.Equal(true, Eval("fromPack"));
+            Assert.Equal("helper", Eval("require 'helper'"));
+            Assert.Equal("sub", Eval("require 'mod.sub'"));
+            Assert.Equal("message Login {}", GameEngine.LoadSys.LuaResMgr.instance.getProtoDataByName("login.proto"));
+        }
+
+        [Fact]
+        public void LuaResMgr_ReadsLooseFilesWithoutABundle_AndEventsReachLua()
+        {
+            DataFile("Lua/mod/sub.lua", "return 'loose'");
+            StartGame("got = {} EventDispatcher = { TriggerLuaEvent = function(name, arg) got[#got + 1] = name end }");
+            Assert.Equal("loose", Eval("require 'mod.sub'"));
+            GameEngine.LoadSys.ResMgr.instance.UnloadUnusedReses();
+            Frames(5);
+            Assert.Equal("UNLOAD_RES", Eval("got[1]"));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using GameEngine.LoadSys;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +19,12 @@ namespace Game.Tests
         protected TestHost()
         {
             Engine.Reset();
+            // The managers are process-wide singletons: each test starts them afresh, as a new player run
+            // does (their constructors run again on the same instances).
+            foreach (object mgr in new object[] { ResMgr.instance, LoadTaskMgr.instance, LoaderMgr.instance, CachePool.instance, ShaderMgr.instance, LuaResMgr.instance })
+                mgr.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(mgr, null);
+            PoolSysConf.gcLoadKeyDict.Clear();
+            PoolSysConf.residentCacheKeyDict.Clear();
             dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Application.dataPath = Path.Combine(dir, "data");

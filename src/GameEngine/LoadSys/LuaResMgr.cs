@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GameEngine.Utils;
 using LuaInterface;
+using LuaFramework;
 using System.IO;
 using UnityEngine;
 using System.Text;
