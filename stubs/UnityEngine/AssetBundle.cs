@@ -8,8 +8,9 @@
 //   body/mount_head                 children; a path with no components is a plain child
 //   fx : ParticleSystem(loop=true; duration=2)
 //                                   (member=value; ...) sets public fields/properties of type int, float,
-//                                   bool, string, enum or Vector3 ("1,2,3"); also Shader (by name) and
-//                                   arrays/Lists of those but Vector3 (items split by ',')
+//                                   bool, string, enum or Vector3 ("1,2,3"); also Shader (by name), Material
+//                                   (a new one of that shader name) and arrays/Lists of those but Vector3
+//                                   (items split by ',')
 //   texture 256 128                 a Texture2D of that size
 //   controller                      a RuntimeAnimatorController: one state a line:
 //   state idle 0 1.0 loop           state <name> <trigger value> <length in seconds> <loop|once>
@@ -203,6 +204,7 @@ namespace UnityEngine
                 return new Vector3(v[0], v[1], v[2]);
             }
             if (type == typeof(Shader)) return Shader.Find(value);
+            if (type == typeof(Material)) return new Material(Shader.Find(value));
             if (type.IsEnum) return Enum.Parse(type, value, true);
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }

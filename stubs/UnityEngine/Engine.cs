@@ -14,6 +14,9 @@ namespace UnityEngine
         /// <summary>Steps that other parts of the stand-in run each frame after LateUpdate (physics triggers, tweens).</summary>
         public static event Action AfterLateUpdate;
 
+        /// <summary>Steps run each frame after Update and the coroutines, before LateUpdate (Animators, as in Unity).</summary>
+        public static event Action BeforeLateUpdate;
+
         internal static void Register(MonoBehaviour b) { behaviours.Add(b); }
 
         internal static void ScheduleDestroy(Object obj, float when) { pendingDestroy.Add(new KeyValuePair<Object, float>(obj, when)); }
@@ -29,6 +32,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live)
                 if (b.started && b.isActiveAndEnabled) b.SendMsg("Update");
             Coroutine.ResumeAll(false);
+            BeforeLateUpdate?.Invoke();
             foreach (MonoBehaviour b in live)
                 if (b.started && b.isActiveAndEnabled) b.SendMsg("LateUpdate");
             AfterLateUpdate?.Invoke();
