@@ -53,7 +53,8 @@ namespace LuaInterface
                     }
                     return;
             }
-            if (o.GetType().IsPrimitive) LuaDLL.lua_pushnumber(L, Convert.ToDouble(o, CultureInfo.InvariantCulture));
+            if (o is char ch) LuaDLL.lua_pushnumber(L, ch);
+            else if (o.GetType().IsPrimitive) LuaDLL.lua_pushnumber(L, Convert.ToDouble(o, CultureInfo.InvariantCulture));
             else PushUserData(L, o);
         }
 
@@ -261,6 +262,7 @@ namespace LuaInterface
                     if (u == typeof(object)) return d;
                     if (u == typeof(string)) return d.ToString("R", CultureInfo.InvariantCulture);
                     if (u.IsEnum) return Enum.ToObject(u, (long)d);
+                    if (u == typeof(char)) return (char)d;
                     return Convert.ChangeType(d, u, CultureInfo.InvariantCulture);
                 case LuaTypes.LUA_TSTRING:
                     if (u == typeof(LuaStringBuffer)) return new LuaStringBuffer(LuaDLL.lua_tobytes(L, idx));
