@@ -13,6 +13,8 @@ public class GameMain : MonoBehaviour
     void Start()
     {
         Logger.Info("GameMain start, data path {0}, platform {1}", Application.dataPath, Application.platform);
+        // JavaMrg and IOSMrg add themselves to it; the native side sends its messages to it.
+        DontDestroyOnLoad(new GameObject("MonoObject"));
         LuaScriptMgr.Instance.Start();
         LuaScriptMgr.Instance.DoFile("Main.lua");
     }

@@ -1,4 +1,5 @@
-// Stand-in for NGUI's NGUITools (NGUI is not available here): the one helper the project calls.
+// Stand-in for NGUI's NGUITools (NGUI is not available here): the helpers the project calls.
+using System.Linq;
 using UnityEngine;
 
 public static class NGUITools
@@ -7,5 +8,11 @@ public static class NGUITools
     {
         T comp = go.GetComponent<T>();
         return comp != null ? comp : go.AddComponent<T>();
+    }
+
+    /// <summary>The first enabled camera whose culling mask draws the layer; null if none does.</summary>
+    public static Camera FindCameraForLayer(int layer)
+    {
+        return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && (c.cullingMask & (1 << layer)) != 0);
     }
 }

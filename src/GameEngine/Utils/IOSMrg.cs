@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
 using System.Collections;
-using Debugger;
 using System.IO;
 
 namespace GameEngine.Utils

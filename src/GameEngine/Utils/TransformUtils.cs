@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Pathfinding;
-using Debugger;
 
 namespace GameEngine.Utils
 {
