@@ -18,6 +18,8 @@ public class GameMain : MonoBehaviour
     {
         Logger.Info("GameMain start, data path {0}, platform {1}", Application.dataPath, Application.platform);
         InitRes();
+        // JavaMrg and IOSMrg add themselves to it; the native side sends its messages to it.
+        DontDestroyOnLoad(new GameObject("MonoObject"));
         StartCoroutine(StartLua());
     }
 
@@ -70,6 +72,8 @@ public class GameMain : MonoBehaviour
         m_frames++;
         ResMgr.instance.Update();
         BezierMgr.Update(Time.deltaTime);
+        FlyTextProcess.updateSprite();
+        PostFxUtils.update();
         LuaScriptMgr.Instance.LuaGC(false);
     }
 

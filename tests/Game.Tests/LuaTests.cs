@@ -12,27 +12,6 @@ namespace Game.Tests
     /// </summary>
     public class LuaTests : TestHost
     {
-        protected LuaScriptMgr Lua { get { return LuaScriptMgr.Instance; } }
-
-        /// <summary>Starts GameMain on a Main.lua that defines the given script.</summary>
-        protected void StartGame(string mainLua = "")
-        {
-            DataFile("Lua/Main.lua", mainLua);
-            Application.isEditor = true;
-            new GameObject("GameMain", typeof(GameMain));
-            Frames(1);
-            Assert.True(LuaScriptMgr.IsValue());
-        }
-
-        protected object Eval(string expr) { return Lua.DoString("return " + expr)[0]; }
-
-        public override void Dispose()
-        {
-            LuaScriptMgr.SafeDestroy();
-            GameEngine.LoadSys.LuaResMgr.instance.destroy();
-            base.Dispose();
-        }
-
         [Fact]
         public void Lua_StartsWithItsLibraries()
         {

@@ -46,8 +46,24 @@ namespace Game.Tests
 
         protected static void Frames(int n) { Engine.Run(n); }
 
+        protected static LuaScriptMgr Lua { get { return LuaScriptMgr.Instance; } }
+
+        /// <summary>Starts GameMain as the editor player does (loose Lua files) on a Main.lua holding the script.</summary>
+        protected void StartGame(string mainLua = "")
+        {
+            DataFile("Lua/Main.lua", mainLua);
+            Application.isEditor = true;
+            new GameObject("GameMain", typeof(GameMain));
+            Frames(1);
+            Assert.True(LuaScriptMgr.IsValue());
+        }
+
+        protected static object Eval(string expr) { return Lua.DoString("return " + expr)[0]; }
+
         public virtual void Dispose()
         {
+            LuaScriptMgr.SafeDestroy();
+            LuaResMgr.instance.destroy();
             Engine.Reset();
         }
     }
