@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using GameEngine;
+using GameEngine.CharaNS;
 using GameEngine.LoadSys;
 using GameEngine.Utils;
 using Logger = GameEngine.Utils.Logger;
@@ -18,6 +19,9 @@ public class GameMain : MonoBehaviour
     {
         Logger.Info("GameMain start, data path {0}, platform {1}", Application.dataPath, Application.platform);
         InitRes();
+        CharaMgr.Instance.Init();
+        // The character model pool is cleared when this object goes.
+        gameObject.AddComponent<ModelPoolContainer>();
         // JavaMrg and IOSMrg add themselves to it; the native side sends its messages to it.
         DontDestroyOnLoad(new GameObject("MonoObject"));
         StartCoroutine(StartLua());
@@ -72,6 +76,8 @@ public class GameMain : MonoBehaviour
         m_frames++;
         ResMgr.instance.Update();
         BezierMgr.Update(Time.deltaTime);
+        CharaMgr.Instance.update(Time.deltaTime);
+        AfterImage.Update(Time.deltaTime);
         FlyTextProcess.updateSprite();
         PostFxUtils.update();
         LuaScriptMgr.Instance.LuaGC(false);

@@ -13,5 +13,8 @@ namespace GameEngine
 
         /// <summary>The client runs against the test update server.</summary>
         public static bool isUpdateTest = false;
+
+        /// <summary>The file ending of an asset bundle path.</summary>
+        public const string ABFilePostfix = ".assetbundle";
     }
 }

@@ -10,7 +10,8 @@
 //                                   (member=value; ...) sets public fields/properties of type int, float,
 //                                   bool, string, enum or Vector3 ("1,2,3"); also Shader (by name), Material
 //                                   (a new one of that shader name) and arrays/Lists of those but Vector3
-//                                   (items split by ',')
+//                                   (items split by ','); a RuntimeAnimatorController is given inline,
+//                                   its states split by '|': (runtimeAnimatorController=idle 0 1 loop|hit 1 0.5 once)
 //   texture 256 128                 a Texture2D of that size
 //   controller                      a RuntimeAnimatorController: one state a line:
 //   state idle 0 1.0 loop           state <name> <trigger value> <length in seconds> <loop|once>
@@ -205,6 +206,7 @@ namespace UnityEngine
             }
             if (type == typeof(Shader)) return Shader.Find(value);
             if (type == typeof(Material)) return new Material(Shader.Find(value));
+            if (type == typeof(RuntimeAnimatorController)) return new RuntimeAnimatorController(value.Split('|').Select(st => "state " + st.Trim()));
             if (type.IsEnum) return Enum.Parse(type, value, true);
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }

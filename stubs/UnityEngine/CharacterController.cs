@@ -4,7 +4,7 @@ namespace UnityEngine
 {
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
-    public partial class CharacterController : Component
+    public partial class CharacterController : Collider
     {
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
@@ -12,7 +12,7 @@ namespace UnityEngine
         public float stepOffset { get; set; } = 0.3f;
         public float slopeLimit { get; set; } = 45f;
 
-        public Bounds bounds
+        public override Bounds bounds
         {
             get { return new Bounds(transform.TransformPoint(center), new Vector3(radius * 2f, Mathf.Max(height, radius * 2f), radius * 2f)); }
         }

@@ -16,9 +16,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A mesh collider: only whether it is on.</summary>
-    public partial class MeshCollider : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
+    /// <summary>A mesh collider; its bounds are the object's position.</summary>
+    public partial class MeshCollider : Collider { }
 }

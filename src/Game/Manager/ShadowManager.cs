@@ -1,12 +1,7 @@
 using UnityEngine;
 using GameEngine.LoadSys;
 using DG.Tweening;
-using Game.LUIComponent;
 using GameEngine.Utils;
-using GameUi;
-using EventData = GameEngine.EventSys.Data;
-using EventSys = GameEngine.EventSys;
-using Game.Data;
 
 namespace Game.Manager
 {

@@ -162,7 +162,7 @@ namespace GameEngine.CharaNS
 			// character at (10,0,0), dest at origin, range 3 gives (3,0,0).
 			Vector3 new_dest = range * (org_pos - dest).normalized + dest;
 			// Already within range, so the callback runs at once with no movement.
-			if (Vector3.Distance(org_pos, new_dest) <= range)
+			if (Vector3.Distance(org_pos, dest) <= range)
 			{
 				if (callback != null)
 				{

@@ -4,7 +4,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using Engine.Utility;
 using GameEngine.CharaNS;
 using GameEngine.Utils;
 using Logger = GameEngine.Utils.Logger;
@@ -18,6 +17,8 @@ public enum CHARA_MGR_TYPE
     _3D_OBJ,
     PET,
     ARObj,
+    FIGHTER,
+    CUSTOM,
     Other,
 
     ALL,

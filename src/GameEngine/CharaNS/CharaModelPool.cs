@@ -165,7 +165,7 @@ namespace GameEngine.CharaNS
             return false;
         }
 
-        public void PrewarmModel(RenderInfo renderInfo, ResLoaded onLoaded, ResLoadFailed onLoadFailed, 
+        public void PrewarmModel(RenderInfo renderInfo, ResLoaded onLoaded = null, ResLoadFailed onLoadFailed = null, 
             LoadPriority priority = LoadPriority.LOW, object param = null)
         {
             bool isExsit = isModelExsit(renderInfo);

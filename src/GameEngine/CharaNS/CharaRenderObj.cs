@@ -344,6 +344,15 @@ namespace GameEngine.CharaNS
             }
         }
 
+        /// <summary>
+        /// The actions this character has: a missing one falls back to its category's first, and
+        /// a direct play goes to the named state.
+        /// </summary>
+        public void AddRoleAction(int state, string name)
+        {
+            _animCtrl.AddRoleAction(state, name);
+        }
+
         public void playAnimation(int state, bool direct = false, AnimationCtrl.EndActCallBack end_callback = null)
         {
             _animCtrl.playAnimation(state, direct, end_callback);

@@ -96,8 +96,8 @@ namespace GameEngine.CharaNS
         /// Returns the cached entry when the key matches, so the returned object is shared between
         /// callers. Paths are built only for NORMAL and WING.
         /// </summary>
-        public static RenderInfo GenRenderInfo(CharaResType resType, int modelId, ACType acType, int texId,
-            bool juexin, int refence_id)
+        public static RenderInfo GenRenderInfo(CharaResType resType, int modelId, ACType acType, int texId = 0,
+            bool juexin = false, int refence_id = 0)
         {
             string strKey = GetRenderInfoKey(resType, modelId, acType, texId, juexin);
             if (_renderInfoDict.ContainsKey(strKey))
