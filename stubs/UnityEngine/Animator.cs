@@ -48,9 +48,9 @@ namespace UnityEngine
     {
         static readonly List<Animator> awake = new List<Animator>();
         RuntimeAnimatorController m_Controller;
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        readonly HashSet<string> triggers = new HashSet<string>();
+        [NonCopied] readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        [NonCopied] readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        [NonCopied] readonly HashSet<string> triggers = new HashSet<string>();
         RuntimeAnimatorController.State m_State;
         float m_Time;
         bool m_Ended;

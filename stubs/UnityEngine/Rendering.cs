@@ -119,6 +119,7 @@ namespace UnityEngine
                 if (!m_Instanced)
                 {
                     m_Instanced = true;
+                    m_Materials = (Material[])m_Materials.Clone();
                     for (int i = 0; i < m_Materials.Length; i++)
                         if (m_Materials[i] != null) m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)" };
                 }

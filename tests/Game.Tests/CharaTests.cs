@@ -204,12 +204,13 @@ namespace Game.Tests
         public void Actions_PlayWithEndCallback_Blend_Speed_DefaultIdle_Rig()
         {
             WriteModel(40004);
-            Character c = LoadedRole(CHARA_MGR_TYPE.WALKER, 1, 40004);
+            Character c = LoadedRole(CHARA_MGR_TYPE.WALKER, 1, 40004), other = LoadedRole(CHARA_MGR_TYPE.WALKER, 2, 40004);
             Animator anim = AnimatorOf(c);
             var ended = new List<int>();
             c.playAnimation(401, false, s => ended.Add(s));
             Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("attack1"));
             Frames(10);
+            Assert.True(AnimatorOf(other).GetCurrentAnimatorStateInfo(0).IsName("stand"));
             Assert.Empty(ended);
             RunUntil(() => ended.Count == 1, 10);
             Assert.Equal(401, ended[0]);
