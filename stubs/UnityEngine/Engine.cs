@@ -32,6 +32,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live)
                 if (b.started && b.isActiveAndEnabled) b.SendMsg("LateUpdate");
             AfterLateUpdate?.Invoke();
+            Camera.RenderAll();
             Coroutine.ResumeAll(true);
             foreach (KeyValuePair<Object, float> d in pendingDestroy.Where(p => p.Value <= Time.time).ToList())
             {

@@ -1,14 +1,17 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
+using GameEngine;
 using GameEngine.Utils;
+using LuaInterface;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// Fly text (needs ShaderMgr) and the phone info (needs JavaMrg, which needs EventDispatcher): out of
-    /// the build until the load system lands (tests/Game.Tests/Game.Tests.csproj).
+    /// Fly text, the phone info, the Android bridge and the post effect.
     /// </summary>
     public partial class UtilsBridgeTests
     {
@@ -89,6 +92,95 @@ namespace Game.Tests
                 Assert.Equal(p.Item2, PhoneUtil.GetPhoneWifiValue());
             }
             PhoneUtil.WifiStrength = 0;
+        }
+        [Fact]
+        public void JavaMrg_OnAndroid_CallsTheActivity_RelaysMessages_FilesAndScreenshots()
+        {
+            Application.platform = RuntimePlatform.Android;
+            StartGame("EventDispatcher = { TriggerLuaEvent = function(name) lastEvent = name end }");
+            var console = new List<string>();
+            Application.LogCallback listen = (msg, stack, type) => console.Add(msg);
+            Application.logMessageReceived += listen;
+            try
+            {
+                JavaMrg java = JavaMrg.getInstance();
+                Assert.Same(java, GameObject.Find("MonoObject").GetComponent<JavaMrg>());
+                Frames(1);
+                Assert.Equal("", java.callJavaFunction("login", "int,string,bool", "3", 4, 1));
+                Assert.Contains("AndroidJavaObject(currentActivity).Call<String> login(3:Int32, 4:String, True:Boolean)", console);
+                Assert.Equal("", java.callJavaFunction("login", "int", 1, 2));
+                Assert.DoesNotContain(console, l => l.Contains("login(1"));
+
+                GameObject mono = GameObject.Find("MonoObject");
+                string sdk = null;
+                java.setSdkLuaListener(msg => sdk = msg);
+                mono.SendMessage("onSdkCallback", "paid");
+                Assert.Equal("paid", sdk);
+                string heard = null;
+                java.setEndTalkFun(() => heard = java.getCurRecordMsg());
+                mono.SendMessage("ShowMessage", "he");
+                mono.SendMessage("ShowMessage", "llo");
+                mono.SendMessage("endTalk", "");
+                Assert.Equal("hello", heard);
+                Assert.Equal("", java.getCurRecordMsg());
+
+                var input = new GameObject("input").AddComponent<UIInput>();
+                UIInput.curIMEInput = input;
+                UIInput.isIuputing = true;
+                mono.SendMessage("UpdateHalfKB", "typed");
+                mono.SendMessage("OnInputClick", "120_340");
+                Assert.Equal("typed", input.value);
+                Assert.False(UIInput.isIuputing);
+
+                string voice = Path.Combine(Application.temporaryCachePath, "v.amr");
+                java.writeByteToFile(new LuaStringBuffer(new byte[] { 1, 2, 3 }), voice);
+                java.writeByteToFile(new LuaStringBuffer(new byte[] { 9 }), voice);
+                Assert.Equal(new byte[] { 1, 2, 3 }, java.readFileToeString(voice).buffer);
+                Assert.Equal(new byte[] { 0 }, java.readFileToeString(voice + ".none").buffer);
+
+                var shot = new Texture2D(8, 8);
+                java.CaptureScreenshot(shot, 0, 0, 8, 8);
+                Frames(3);
+                Assert.Equal("SCREENSHOT_FINISH", Eval("lastEvent"));
+                string png = Path.Combine(dir, "shot.png");
+                java.CaptureScreenshotSave(png);
+                Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes(png).Take(4).ToArray());
+
+                DataFile(Plugins.DriverCommPaths.UrlListFilePath, "{\"gameUpdateVersion\":\"1\",\"sdkMode\":\"0\"}");
+                DriverInfo.Load();
+                java.saveUrlList("sdkMode", "1", true);
+                Assert.Contains("\"sdkMode\":\"1\"", File.ReadAllText(Path.Combine(FileUtils.resRoot, Plugins.DriverCommPaths.UrlListFilePath)));
+
+                Application.platform = RuntimePlatform.LinuxPlayer;
+                console.Clear();
+                Assert.Equal("", java.callJavaFunction("login", "int", 3));
+                Assert.Empty(console);
+            }
+            finally
+            {
+                Application.logMessageReceived -= listen;
+            }
+        }
+
+        [Fact]
+        public void PostFx_BlurOnTheCurrentCamera_FadesThenStops()
+        {
+            StartGame();
+            CameraUtils.curCameraType = GameCameraType.Camera_3D;
+            PostFxUtils.StopPostFx();
+            PostFxUtils.PostBlur(2f, 0.3f, 4f);
+            Frames(1);
+            PostFxUtils blur = CameraUtils.GetCurCamera().GetComponent<PostFxUtils>();
+            Assert.True(blur.enabled);
+            Material mat = (Material)typeof(PostFxUtils).GetField("m_Material", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Assert.Equal("Custom/Post/Blur", mat.shader.name);
+            float first = mat.GetFloat("_fSampleStrength");
+            Frames(30);
+            Assert.Equal(0.3f, mat.GetFloat("_fSampleDist"));
+            Assert.InRange(mat.GetFloat("_fSampleStrength"), 2.9f, 3.1f);
+            Assert.True(first > 3.9f);
+            PostFxUtils.StopPostFx();
+            Assert.False(blur.enabled);
         }
     }
 }
