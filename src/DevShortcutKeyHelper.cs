@@ -1,5 +1,4 @@
 using GameEngine.CharaNS;
-using GameEngine.ClientLog;
 using GameEngine.LoadSys;
 using GameEngine.Utils;
 using UnityEngine;

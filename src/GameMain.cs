@@ -24,6 +24,9 @@ public class GameMain : MonoBehaviour
         gameObject.AddComponent<ModelPoolContainer>();
         // JavaMrg and IOSMrg add themselves to it; the native side sends its messages to it.
         DontDestroyOnLoad(new GameObject("MonoObject"));
+        // In the editor the dev keys helper takes the keys, and it runs the post effect each frame.
+        if (Application.isEditor)
+            gameObject.AddComponent<DevShortcutKeyHelper>();
         StartCoroutine(StartLua());
     }
 
@@ -79,7 +82,8 @@ public class GameMain : MonoBehaviour
         CharaMgr.Instance.update(Time.deltaTime);
         AfterImage.Update(Time.deltaTime);
         FlyTextProcess.updateSprite();
-        PostFxUtils.update();
+        if (!Application.isEditor)
+            PostFxUtils.update();
         LuaScriptMgr.Instance.LuaGC(false);
     }
 

@@ -187,7 +187,9 @@ namespace GameEngine.LoadSys
                 if (_loadTask.CallbackCount() <= 0) {
                     loadTask.asset = null;
                     loadTask.assetBundle = null;
-                    ab_request.assetBundle.Unload(false);
+                    if (ab_request.assetBundle != null) {
+                        ab_request.assetBundle.Unload(false);
+                    }
                     LoadSysUtils.DebugLogWarning("Loader[{1}] 加载 无引用被释放：{0}", LoadSysUtils.LoadSysSrc.LoadResult, realFilePath, uid);
                     if(onCancel != null) {
                         onCancel();

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using GameEngine;
+using GameEngine.CharaNS;
 using GameEngine.Utils;
 using LuaInterface;
 using UnityEngine;
@@ -181,6 +182,33 @@ namespace Game.Tests
             Assert.True(first > 3.9f);
             PostFxUtils.StopPostFx();
             Assert.False(blur.enabled);
+        }
+        [Fact]
+        public void DevKeys_InTheEditor_SendLuaEvents_AddAndRemoveTestRoles_SweepTheCache()
+        {
+            StartGame("keys = {} EventDispatcher = { TriggerLuaEvent = function(name, arg) keys[#keys + 1] = name .. ':' .. tostring(arg) end }");
+            Assert.NotNull(GameObject.Find("GameMain").GetComponent<DevShortcutKeyHelper>());
+            foreach (KeyCode key in new[] { KeyCode.F1, KeyCode.F7, KeyCode.Escape })
+            {
+                Input.PressKey(key);
+                Frames(1);
+            }
+            Input.PressKey(KeyCode.LeftControl);
+            Input.PressKey(KeyCode.Return);
+            Frames(1);
+            Assert.Equal(new object[] { "DevKeyDown:f1", "DevKeyDown:f7", "DevKeyDown:Escape", "DevKeyDown:gm" },
+                Lua.DoString("return keys[1], keys[2], keys[3], keys[4]"));
+
+            Input.PressKey(KeyCode.F9);
+            Frames(3);
+            Assert.Equal(9, CharaMgr.Instance.GetRoleDic(CHARA_MGR_TYPE.CUSTOM).Count);
+            Input.PressKey(KeyCode.F10);
+            Frames(5);
+            Assert.Empty(CharaMgr.Instance.GetRoleDic(CHARA_MGR_TYPE.CUSTOM));
+
+            Input.PressKey(KeyCode.F8);
+            Frames(5);
+            Assert.Equal("UNLOAD_RES:false", Eval("keys[5]"));
         }
     }
 }
