@@ -21,7 +21,7 @@ namespace Game.Tests
             Engine.Reset();
             // The managers are process-wide singletons: each test starts them afresh, as a new player run
             // does (their constructors run again on the same instances).
-            foreach (object mgr in new object[] { ResMgr.instance, LoadTaskMgr.instance, LoaderMgr.instance, CachePool.instance, ShaderMgr.instance, LuaResMgr.instance, GameEngine.CharaNS.CharaMgr.Instance, GameEngine.CharaNS.CharaModelPool.Instance })
+            foreach (object mgr in new object[] { ResMgr.instance, LoadTaskMgr.instance, LoaderMgr.instance, CachePool.instance, ShaderMgr.instance, LuaResMgr.instance, GameEngine.CharaNS.CharaMgr.Instance, GameEngine.CharaNS.CharaModelPool.Instance, GameEngine.EffectNS.EffectObjPool.Instance })
                 mgr.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(mgr, null);
             PoolSysConf.gcLoadKeyDict.Clear();
             PoolSysConf.residentCacheKeyDict.Clear();

@@ -519,7 +519,8 @@ namespace GameEngine.EffectNS
 
         void Update()
         {
-            if (_mountTran)
+            // A destroyed mount is still referenced here, so the check below can find it gone.
+            if ((object)_mountTran != null)
             {
                 if (_isMountBind || _isMountDir)
                 {
@@ -679,7 +680,7 @@ namespace GameEngine.EffectNS
                 Transform[] childrenTransform = effectRes.GetComponentsInChildren<Transform>(true);
                 int tChildCnt = childrenTransform.Length;
 
-                // 根据配置隐藏特效LOD子实体
+                // 根据配置隐藏特效LOD子实体 (shown again for a pooled asset hidden at a lower level before)
                 int tDetailLevel = globalDetailLevel == 0 ? _detailLevel : globalDetailLevel;
                 for (int i = 0; i < tChildCnt; ++i)
                 {
@@ -688,17 +689,17 @@ namespace GameEngine.EffectNS
                     {
                         _tails.Add(tTrans.gameObject);
                     }
-                    if (tDetailLevel < 3 && tTrans.name == "H")
+                    if (tTrans.name == "H")
                     {
-                        tTrans.gameObject.SetActive(false);
+                        tTrans.gameObject.SetActive(tDetailLevel >= 3);
                     }
-                    if (tDetailLevel < 2 && tTrans.name == "M")
+                    if (tTrans.name == "M")
                     {
-                        tTrans.gameObject.SetActive(false);
+                        tTrans.gameObject.SetActive(tDetailLevel >= 2);
                     }
-                    if (tDetailLevel < 1 && tTrans.name == "L")
+                    if (tTrans.name == "L")
                     {
-                        tTrans.gameObject.SetActive(false);
+                        tTrans.gameObject.SetActive(tDetailLevel >= 1);
                     }
                 }
             }
@@ -751,7 +752,7 @@ namespace GameEngine.EffectNS
             // EffectLoadComplete does not later fire on a destroyed effect.
             if (!_loadComplete && effectResKey != null)
             {
-                ResMgr.instance.CancelGettingRes(effectResKey, EffectLoadComplete,null,null,true);
+                ResMgr.instance.CancelGettingRes(effectResKey, EffectLoadComplete,(ResLoadFailed)null,null,true);
             }
 
             _needSetActive = false;
