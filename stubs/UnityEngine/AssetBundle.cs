@@ -13,6 +13,7 @@
 //                                   (items split by ','); a RuntimeAnimatorController is given inline,
 //                                   its states split by '|': (runtimeAnimatorController=idle 0 1 loop|hit 1 0.5 once)
 //   texture 256 128                 a Texture2D of that size
+//   material Skybox/Cubemap         a Material of that shader name
 //   controller                      a RuntimeAnimatorController: one state a line:
 //   state idle 0 1.0 loop           state <name> <trigger value> <length in seconds> <loop|once>
 //   manifest                        an AssetBundleManifest: one bundle a line: <bundle path>: <dep>, <dep>
@@ -95,12 +96,13 @@ namespace UnityEngine
             string[] lines = Encoding.UTF8.GetString(bytes).Split('\n').Select(l => l.Trim()).ToArray();
             string[] head = lines[0].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             IEnumerable<string> body = lines.Skip(1).Where(l => l.Length > 0);
-            string kind = head.Length == 1 || head.Length == 3 && head[0] == "texture" ? head[0] : null;
+            string kind = head.Length == 1 || head.Length == 3 && head[0] == "texture" || head.Length == 2 && head[0] == "material" ? head[0] : null;
             Object a;
             switch (kind)
             {
                 case "prefab": a = ReadPrefab(body); break;
                 case "texture": a = new Texture2D(int.Parse(head[1]), int.Parse(head[2])); break;
+                case "material": a = new Material(Shader.Find(head[1])); break;
                 case "controller": a = new RuntimeAnimatorController(body); break;
                 case "manifest": a = new AssetBundleManifest(body); break;
                 default: a = new TextAsset(bytes); break;

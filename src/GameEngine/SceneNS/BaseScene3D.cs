@@ -110,6 +110,8 @@ namespace GameEngine.SceneNS
 			CancelLoadReses();
 			
 			ClearSceneElements();
+			// The element holder keeps the map it parents under, so the next map gets a new one.
+			sceneElement = null;
 			
 			Camera ptrCamera = CameraUtils.GetCameraObj(GameCameraType.Camera_3D).GetComponent<Camera>();
 			

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameEngine.DataCenter;
 using GameEngine.LoadSys;
 using GameEngine.Utils;
 

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GameEngine.DataCenter;
 using GameEngine.Utils;
-using GameEngine.UI;
 
 namespace GameEngine.SceneNS {
     /// <summary>
