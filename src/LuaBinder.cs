@@ -18,6 +18,11 @@ public static class LuaBinder
         EasyTouch_SwipeTypeWrap.Register(L);
         GestureWrap.Register(L);
         UIInput_SoftKBTypeWrap.Register(L);
+        GameEngine_Utils_LoggerWrap.Register(L);
+        GameEngine_CharaNS_AnimationCtrlWrap.Register(L);
+        GameEngine_CharaNS_CharaLogicCtrlWrap.Register(L);
+        GameEngine_SceneNS_BaseScene2DWrap.Register(L);
+        GameEngine_SceneNS_BaseScene3DWrap.Register(L);
 
         if (func != null)
         {
