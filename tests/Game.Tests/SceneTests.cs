@@ -34,14 +34,14 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        static void RunUntil(Func<bool> done, int max = 60)
+        internal static void RunUntil(Func<bool> done, int max = 60)
         {
             for (int i = 0; i < max && !done(); i++) Frames(1);
             Assert.True(done(), "not done after " + max + " frames");
         }
 
         /// <summary>A 3D scene's bundles: map, A* grid, lightmap, fog (enable 1, linear, 10..50, density 0.05), skybox.</summary>
-        void Scene3D(int id, string map = Map3D)
+        internal static void Scene3D(int id, string map = Map3D)
         {
             string d = "scene/scene3d/" + id + "/";
             DataFile(d + "map_" + id + ".assetbundle", map);

@@ -36,7 +36,7 @@ namespace Game.Tests
         }
 
         /// <summary>Writes a file under the data folder.</summary>
-        protected string DataFile(string relative, string text)
+        protected internal static string DataFile(string relative, string text)
         {
             string path = Path.Combine(Application.dataPath, relative);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
