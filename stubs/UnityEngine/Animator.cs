@@ -18,7 +18,6 @@ namespace UnityEngine
         public bool loop { get; internal set; }
         public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
-        public int shortNameHash { get { return Animator.StringToHash(name ?? ""); } }
         public int fullPathHash { get { return Animator.StringToHash("Base Layer." + name); } }
 
         /// <summary>The state's name, or its full path "Base Layer.name".</summary>
@@ -97,7 +96,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
         public bool IsInTransition(int layerIndex) { return false; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -24,22 +24,14 @@ namespace UnityEngine
         public static string dataPath { get; set; } = Path.GetFullPath("player/data");
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "game-persistent");
         public static string temporaryCachePath { get; set; } = Path.Combine(Path.GetTempPath(), "game-cache");
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool isEditor { get; set; }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string version { get; set; } = "1.0";
-        public static string identifier { get; set; } = "com.game.client";
         public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
 
-        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback callback) { return false; }
 
-        public static void Quit() { }
 
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
         internal static void RaiseLog(string text, string stackTrace, LogType type) { logMessageReceived?.Invoke(text, stackTrace, type); }
     }

@@ -16,15 +16,10 @@ namespace UnityEngine
         public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
 
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-        public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
         public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-        public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
-        public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-        public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
         public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public float this[int index]
@@ -125,36 +120,14 @@ namespace UnityEngine
             return string.Format(CultureInfo.InvariantCulture, "{0:X2}{1:X2}{2:X2}", c.r, c.g, c.b);
         }
 
-        public static string ToHtmlStringRGBA(Color color)
-        {
-            Color32 c = color;
-            return string.Format(CultureInfo.InvariantCulture, "{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
-        }
-
-        private static readonly Dictionary<string, uint> namedColors = new Dictionary<string, uint>(StringComparer.OrdinalIgnoreCase)
-        {
-            { "red", 0xff0000 }, { "cyan", 0x00ffff }, { "blue", 0x0000ff }, { "darkblue", 0x0000a0 },
-            { "lightblue", 0xadd8e6 }, { "purple", 0x800080 }, { "yellow", 0xffff00 }, { "lime", 0x00ff00 },
-            { "fuchsia", 0xff00ff }, { "white", 0xffffff }, { "silver", 0xc0c0c0 }, { "grey", 0x808080 },
-            { "black", 0x000000 }, { "orange", 0xffa500 }, { "brown", 0xa52a2a }, { "maroon", 0x800000 },
-            { "green", 0x008000 }, { "olive", 0x808000 }, { "navy", 0x000080 }, { "teal", 0x008080 },
-            { "aqua", 0x00ffff }, { "magenta", 0xff00ff },
-        };
-
-        // Accepts "#RGB", "#RGBA", "#RRGGBB", "#RRGGBBAA" (hex needs the '#') and the named colors above.
+        // Accepts "#RGB", "#RGBA", "#RRGGBB", "#RRGGBBAA" (hex needs the '#').
         // On failure color is set to (0, 0, 0, 0), as Unity does.
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color(0f, 0f, 0f, 0f);
             if (string.IsNullOrEmpty(htmlString)) return false;
 
-            if (htmlString[0] != '#')
-            {
-                uint rgb;
-                if (!namedColors.TryGetValue(htmlString, out rgb)) return false;
-                color = new Color32((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb, 255);
-                return true;
-            }
+            if (htmlString[0] != '#') return false;
 
             string hex = htmlString.Substring(1);
             int len = hex.Length;

@@ -40,26 +40,7 @@ namespace UnityEngine
                 .SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
-
-        public bool CompareTag(string tag) { return gameObject.tag == tag; }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(methodName, parameter, options); }
 
         internal override void DestroyNow()
         {
@@ -149,8 +130,6 @@ namespace UnityEngine
         [NonCopied] internal bool started;
         [NonCopied] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; }
-
         public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -164,12 +143,6 @@ namespace UnityEngine
             coroutines.Add(co);
             co.Step();
             return co;
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
@@ -188,6 +161,5 @@ namespace UnityEngine
             SendMsg(methodName);
         }
 
-        public void CancelInvoke() { foreach (Coroutine co in coroutines.ToList()) if (co.methodName == nameof(InvokeLater)) co.Stop(); }
     }
 }

@@ -35,11 +35,6 @@ namespace UnityEngine
         /// <summary>The layer index of a name; -1 for a name the settings don't hold, as in Unity.</summary>
         public static int NameToLayer(string layerName) { return Array.IndexOf(Names, layerName); }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? Names[layer] ?? "" : ""; }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            return layerNames.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | (1 << i));
-        }
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() { return instanceId; }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 

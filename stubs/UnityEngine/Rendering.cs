@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
 
@@ -15,8 +13,6 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public partial class Texture2D : Texture
@@ -41,9 +37,7 @@ namespace UnityEngine
             return new RenderTexture(width, height, depthBuffer, format);
         }
 
-        public static void ReleaseTemporary(RenderTexture temp) { }
 
-        public void Release() { }
     }
 
     public sealed partial class Shader : Object
@@ -82,12 +76,8 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) { properties[name] = value; }
         public float GetFloat(string name) { return Get(name, 0f); }
-        public void SetInt(string name, int value) { properties[name] = (float)value; }
-        public int GetInt(string name) { return (int)Get(name, 0f); }
         public void SetColor(string name, Color value) { properties[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
-        public void SetVector(string name, Vector4 value) { properties[name] = value; }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
         public void SetTexture(string name, Texture value) { properties[name] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
     }
@@ -98,9 +88,6 @@ namespace UnityEngine
         bool m_Instanced;
 
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public int sortingOrder { get; set; }
-        public bool receiveShadows { get; set; } = true;
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])value.Clone(); m_Instanced = false; } }
@@ -152,8 +139,6 @@ namespace UnityEngine
 
         public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 
-        public void RecalculateBounds() { }
-        public void RecalculateNormals() { }
 
         internal override Object Clone()
         {
@@ -226,12 +211,5 @@ namespace UnityEngine
         public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z); }
         public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(p.x * pixelWidth, p.y * pixelHeight, p.z); }
 
-        public Ray ViewportPointToRay(Vector3 p)
-        {
-            if (orthographic) return new Ray(ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), transform.forward);
-            return new Ray(transform.position, ViewportToWorldPoint(new Vector3(p.x, p.y, 1f)) - transform.position);
-        }
-
-        public Ray ScreenPointToRay(Vector3 p) { return ViewportPointToRay(ScreenToViewportPoint(p)); }
     }
 }

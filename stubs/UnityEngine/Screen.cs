@@ -14,17 +14,12 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get; set; } = 96f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
     public static class SystemInfo
     {
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return System.Environment.MachineName; } }
-        public static string deviceUniqueIdentifier { get { return System.Environment.MachineName; } }
         public static DeviceType deviceType { get { return DeviceType.Desktop; } }
         public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
         public static string processorType { get { return System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString(); } }
@@ -32,6 +27,5 @@ namespace UnityEngine
         public static int processorFrequency { get { return 0; } }
         public static int systemMemorySize { get { return (int)(System.GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20); } }
         public static string graphicsDeviceName { get { return "None"; } }
-        public static int graphicsMemorySize { get { return 0; } }
     }
 }
