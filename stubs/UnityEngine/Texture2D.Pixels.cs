@@ -37,6 +37,8 @@ namespace UnityEngine
         /// <summary>The pixels are the CPU copy already: nothing to upload.</summary>
         public void Apply() { }
 
+        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
+
         /// <summary>Copies the screen rectangle (bottom-left origin) to (destX, destY). Nothing is rendered
         /// here: the screen shows the main camera's background colour, or black without a camera.</summary>
         public void ReadPixels(Rect source, int destX, int destY)
