@@ -234,12 +234,13 @@ namespace LuaInterface
 
         internal static bool CanConvert(IntPtr L, int idx, Type t)
         {
+            LuaTypes type = LuaDLL.lua_type(L, idx);
+            if (type == LuaTypes.LUA_TNONE) return false;
             if (t == typeof(object)) return true;
             Type u = Nullable.GetUnderlyingType(t) ?? t;
-            switch (LuaDLL.lua_type(L, idx))
+            switch (type)
             {
-                case LuaTypes.LUA_TNIL:
-                case LuaTypes.LUA_TNONE: return !t.IsValueType || u != t;
+                case LuaTypes.LUA_TNIL: return !t.IsValueType || u != t;
                 case LuaTypes.LUA_TNUMBER: return (u.IsPrimitive && u != typeof(bool)) || u.IsEnum || u == typeof(string);
                 case LuaTypes.LUA_TSTRING: return u == typeof(string) || u == typeof(LuaStringBuffer) || u.IsEnum;
                 case LuaTypes.LUA_TBOOLEAN: return u == typeof(bool);

@@ -34,9 +34,13 @@ cb = L.LogMsgCallBack(function(msg, level) heard[#heard + 1] = tostring(level) .
 L.RegisterLogMsgCallBack(cb)
 L.Info('lua says {0}', 'hello')
 L.Error('lua failed {0}', 7)
+L.Debug('core debug only')
+L.Debug('net', 'x')
 function Stop() L.UnRegisterLogMsgCallBack(cb) end");
             Assert.Equal("INFO [INFO]: lua says hello", Eval("heard[1]"));
             Assert.Equal("ERROR [ERROR]: lua failed 7\n", Eval("heard[2]"));
+            Assert.StartsWith("DEBUG [DEBUG]: core debug only Index = ", (string)Eval("heard[3]"));
+            Assert.Equal("DEBUG [DEBUG]: x", Eval("heard[4]"));
             Logger.Warning("from C# {0}", Guid.NewGuid());
             Assert.StartsWith("WARNING [WARNING]: from C#", (string)Eval("heard[#heard]"));
 

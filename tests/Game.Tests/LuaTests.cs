@@ -106,6 +106,7 @@ namespace Game.Tests
             Assert.Equal("helper", Eval("require 'helper'"));
             Assert.Equal("sub", Eval("require 'mod.sub'"));
             Assert.Equal("message Login {}", GameEngine.LoadSys.LuaResMgr.instance.getProtoDataByName("login.proto"));
+            Assert.Equal(0, GameEngine.LoadSys.ResMgr.instance.GetCacheRefNum("data/lua/luadata.assetbundle"));
         }
 
         [Fact]

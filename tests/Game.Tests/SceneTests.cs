@@ -268,7 +268,6 @@ namespace Game.Tests
                 + "sky : MeshRenderer(sharedMaterial=X1/Diffuse), FakeCameraHelper(uv_animation=true; m_fScrollSpeedX=1)\n");
             Transform map = scene.GetSceneGameObject().transform;
             map.Find("sky").GetComponent<Renderer>().sharedMaterial.mainTexture = new Texture2D(2, 2);
-            CameraUtils.curCameraType = GameCameraType.Camera_2D;
             Camera2D.transform.position = new Vector3(FakeCameraHelper.fix_x + 4, FakeCameraHelper.fix_y + 8, -10);
             Frames(3);
 

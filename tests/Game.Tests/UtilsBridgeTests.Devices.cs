@@ -187,6 +187,8 @@ namespace Game.Tests
         public void DevKeys_InTheEditor_SendLuaEvents_AddAndRemoveTestRoles_SweepTheCache()
         {
             StartGame("keys = {} EventDispatcher = { TriggerLuaEvent = function(name, arg) keys[#keys + 1] = name .. ':' .. tostring(arg) end }");
+            DataFile("model/normal/40001/mo40001.assetbundle", "prefab\n. : Animator\n");
+            DataFile("model/normal/40001/controller/mc40001_01.assetbundle", "controller\nstate stand 1 1.0 loop\n");
             Assert.NotNull(GameObject.Find("GameMain").GetComponent<DevShortcutKeyHelper>());
             foreach (KeyCode key in new[] { KeyCode.F1, KeyCode.F7, KeyCode.Escape })
             {
@@ -200,7 +202,7 @@ namespace Game.Tests
                 Lua.DoString("return keys[1], keys[2], keys[3], keys[4]"));
 
             Input.PressKey(KeyCode.F9);
-            Frames(3);
+            Frames(60);
             Assert.Equal(9, CharaMgr.Instance.GetRoleDic(CHARA_MGR_TYPE.CUSTOM).Count);
             Input.PressKey(KeyCode.F10);
             Frames(5);
@@ -209,6 +211,7 @@ namespace Game.Tests
             Input.PressKey(KeyCode.F8);
             Frames(5);
             Assert.Equal("UNLOAD_RES:false", Eval("keys[5]"));
+            Assert.Equal(-1, GameEngine.LoadSys.ResMgr.instance.GetCacheRefNum("model/normal/40001/mo40001.assetbundle"));
         }
     }
 }

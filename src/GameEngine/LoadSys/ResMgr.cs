@@ -80,8 +80,8 @@ namespace GameEngine.LoadSys
         /// <param name="param"></param>
         public void GetRes(string filePath, ResLoaded onLoaded, ResLoadFailed onLoadFailed, bool autoload_asset = true, bool need_cache = true, LoadPriority priority = LoadPriority.Normal, object param = null)
         {
-            // Every lookup key is lower-case, so callers may pass any case. DecRes and the cache
-            // getters do not lower-case, so they need the exact stored key.
+            // Every lookup key is lower-case, so callers may pass any case to GetRes and DecRes. The
+            // cache getters do not lower-case, so they need the exact stored key.
             filePath = filePath.ToLower();
 
             LoadCallback callback = new LoadCallback();
@@ -126,6 +126,7 @@ namespace GameEngine.LoadSys
         /// <param name="filePath"></param>
         public void DecRes(string filePath)
         {
+            filePath = filePath.ToLower();
             CachePool.instance.SubRef(filePath, RefType.CacheRef, 1);
         }
 

@@ -40,6 +40,7 @@ namespace GameEngine.SceneNS
 				return;
 			}
 			InitPaths();
+			CameraUtils.curCameraType = GameCameraType.Camera_2D;
 			SetCritResesNullState();
 			UpdateLoadSceneProgress();
 	

@@ -81,6 +81,7 @@ namespace GameEngine.SceneNS
 				return;
 			}
 			InitPaths();
+			CameraUtils.curCameraType = GameCameraType.Camera_3D;
 			// Ready only after map object, A* data and lightmap have all finished; fog and skybox
 			// do not gate it.
 			_isSceneInited = false;
