@@ -45,6 +45,15 @@ namespace Game.Tests
             Assert.All(text.colors, c => Assert.Equal(0.5f, c.a));
             Assert.Equal(0.5f, icon.colors[0].a);
 
+            // A second icon shown for a frame, then hidden: its quad is no longer drawn.
+            FlyIconSprite extra = FlyTextProcess.addIcon("gold", Vector2.one, 1f);
+            Frames(1);
+            Assert.NotEqual(Vector3.zero, icon.vertices[4]);
+            extra.visible = false;
+            Frames(1);
+            Assert.All(icon.vertices.Skip(4), v => Assert.Equal(Vector3.zero, v));
+            FlyTextProcess.removeIcon(extra);
+
             // Many other glyphs fill the font texture: it is rebuilt, and the text reprints at update.
             Vector2 uvBefore = text.uv[4 * 4];
             font.RequestCharactersInTexture(new string(Enumerable.Range(0x4e00, 600).Select(i => (char)i).ToArray()));
@@ -57,6 +66,7 @@ namespace Game.Tests
             ft.dispose();
             Frames(1);
             Assert.Null(GameObject.Find("FlyText"));
+            Assert.True(text == null);
             Assert.Equal(0, icon.vertexCount);
         }
 
@@ -132,6 +142,13 @@ namespace Game.Tests
                 mono.SendMessage("OnInputClick", "120_340");
                 Assert.Equal("typed", input.value);
                 Assert.False(UIInput.isIuputing);
+                // Typed past the limit before the input took the text: the value is the typed text, cut.
+                java.checkCharInput = input;
+                java.curMaxCharInput = 8;
+                mono.SendMessage("UpdateHalfKB", "typed further");
+                mono.SendMessage("CloseHalfKB", "");
+                Assert.Equal("typed fu", input.value);
+                Assert.True(UIInput.isSend);
 
                 string voice = Path.Combine(Application.temporaryCachePath, "v.amr");
                 java.writeByteToFile(new LuaStringBuffer(new byte[] { 1, 2, 3 }), voice);

@@ -172,6 +172,17 @@ namespace Game.Tests
             Assert.False(File.Exists(root + "/b.txt"));
             DriverInfo.Load();
             Assert.Equal(new[] { 7 }, DriverInfo.instance.localPackInfo.loadedPacks);
+
+            // An entry whose data is damaged: the unzip fails and leaves no half-written file.
+            string bad = Zip(Path.Combine(dir, "pack9.zip"), "c.txt");
+            byte[] zip = File.ReadAllBytes(bad);
+            zip[30 + "c.txt".Length + 2] ^= 0xFF;
+            File.WriteAllBytes(bad, zip);
+            ZipUtils.SetZipFilePath(9, bad);
+            host.StartCoroutine(ZipUtils.UnzipFile(9));
+            Frames(1);
+            Assert.Equal(-1, ZipUtils.unzip_state);
+            Assert.False(File.Exists(root + "/c.txt"));
         }
 
         [Fact]

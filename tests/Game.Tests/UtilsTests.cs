@@ -52,6 +52,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Logger_DebugFormatsItsArguments_LoadSysDebugLinesKeepTheirSourceFilter()
+        {
+            var heard = new List<string>();
+            Logger.LogMsgCallBack cb = (msg, level) => heard.Add(msg);
+            Logger.RegisterLogMsgCallBack(cb);
+            try
+            {
+                string id = Guid.NewGuid().ToString("N");
+                Logger.Debug("debug {0} of {1}", id, 2);
+                Logger.DebugFilterStr = "ResMgr";
+                GameEngine.LoadSys.LoadSysUtils.DebugLog("res {0}", GameEngine.LoadSys.LoadSysUtils.LoadSysSrc.ResMgr, id);
+                GameEngine.LoadSys.LoadSysUtils.DebugLog("loader {0}", GameEngine.LoadSys.LoadSysUtils.LoadSysSrc.Loader, id);
+                Assert.Equal(2, heard.Count);
+                Assert.StartsWith(" [DEBUG]: debug " + id + " of 2 Index = ", heard[0]);
+                Assert.Equal(" [DEBUG]: res " + id, heard[1]);
+            }
+            finally
+            {
+                Logger.DebugFilterStr = string.Empty;
+                Logger.UnRegisterLogMsgCallBack(cb);
+            }
+        }
+
+        [Fact]
         public void LayerType_MasksComeFromTheLayerSettings()
         {
             Assert.Equal(1 << LayerMask.NameToLayer("hero"), LayerType.GetLayerMask(LayerType.LAYER_HERO));

@@ -78,10 +78,10 @@ namespace GameEngine.MyDownloader
 				return "?";
 			}
 			var tsString = ts.ToString();
-			// Cuts the fractional seconds at the last '.', e.g. "00:01:05.2500000" becomes
-			// "00:01:05".
+			// Cuts the fractional seconds at a '.' after the last ':', e.g. "00:01:05.2500000" becomes
+			// "00:01:05"; the '.' of "1.02:03:04" separates the days and stays.
 			int fractionIndex = tsString.LastIndexOf('.');
-			if (fractionIndex > 0)
+			if (fractionIndex > tsString.LastIndexOf(':'))
 				return tsString.Remove(fractionIndex);
 
 			return tsString;

@@ -63,11 +63,13 @@ namespace GameEngine.MyDownloader
 			}
 			if (s.CanRead == false)
 			{
+				s.Close();
 				onUnzipError("ZipInputStream CanRead is false " + fileName);
 				yield break;
 			}
 			if (s.Length == 0)
 			{
+				s.Close();
 				onUnzipError("ZipInputStream Length is 0 " + fileName);
 				yield break;
 			}
@@ -111,6 +113,7 @@ namespace GameEngine.MyDownloader
 					}
 					catch (Exception ex)
 					{
+						s.Close();
 						onUnzipError("create dir failed: " + ex.ToString() + pathToDirectory);
 						yield break;
 					}
@@ -120,22 +123,38 @@ namespace GameEngine.MyDownloader
 					string savePathName = unzipPath + "/" + theEntry.FileName;
 					if (!File.Exists(savePathName))
 					{
-						FileStream streamWriter = File.Create(savePathName);
-						int size = 2048;
-						byte[] data = new byte[2048];
-						while (true)
+						FileStream streamWriter = null;
+						try
 						{
-							size = s.Read(data, 0, data.Length);
-							if (size > 0)
+							streamWriter = File.Create(savePathName);
+							int size = 2048;
+							byte[] data = new byte[2048];
+							while (true)
 							{
-								streamWriter.Write(data, 0, size);
+								size = s.Read(data, 0, data.Length);
+								if (size > 0)
+								{
+									streamWriter.Write(data, 0, size);
+								}
+								else
+								{
+									break;
+								}
 							}
-							else
-							{
-								break;
-							}
+							streamWriter.Close();
 						}
-						streamWriter.Close();
+						catch (Exception ex)
+						{
+							// A half-written file would count as unzipped next time: close and drop it.
+							if (streamWriter != null)
+							{
+								streamWriter.Close();
+								File.Delete(savePathName);
+							}
+							s.Close();
+							onUnzipError("unzip file failed: " + ex.ToString() + savePathName);
+							yield break;
+						}
 #if UNITY_IPHONE
 						UnityEngine.iOS.Device.SetNoBackupFlag(savePathName);
 #endif

@@ -185,8 +185,8 @@ namespace GameEngine.Utils
                 {
                     FlyIconSprite sp = _iconList[i];
                     // A hidden sprite is skipped but keeps slot i, so slots stay aligned with list
-                    // positions.
-                    if (!sp.visible) continue;
+                    // positions; its slot is zeroed so last frame's quad is not drawn.
+                    if (!sp.visible) { System.Array.Clear(_vertices, (length + i) * 4, 4); continue; }
                     fillVertex(sp, length + i);
                     validnum++;
                 }
@@ -375,7 +375,7 @@ namespace GameEngine.Utils
             {
                 _color = value;
 
-                int wordNum = content.Length;
+                int wordNum = content == null ? 0 : content.Length;
                 Color col = new Color(0, 0, 0, _color.a);                
                 for (int i = 0; i < wordNum; i++)
                 {
@@ -432,6 +432,7 @@ namespace GameEngine.Utils
         {
             Font.textureRebuilt -= rePrint;
             Object.Destroy(_anchorGo);
+            Object.Destroy(_text_mesh);
             if (_icon_sp != null)
             {
                 FlyTextProcess.removeIcon(_icon_sp);

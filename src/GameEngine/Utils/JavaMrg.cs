@@ -175,10 +175,10 @@ namespace GameEngine.Utils
                 FileUtils.MakeSureDirExists(amrPath);
                 if(!FileUtils.IsFileExists(savePath)){
                     FileUtils.DeleteFile(savePath);
-                    FileStream fs = System.IO.File.Open(savePath, FileMode.CreateNew);
-                    BinaryWriter stream = new BinaryWriter(fs);
-                    stream.Write(bytes);
-                    fs.Close();
+                    using (FileStream fs = System.IO.File.Open(savePath, FileMode.CreateNew)) {
+                        BinaryWriter stream = new BinaryWriter(fs);
+                        stream.Write(bytes);
+                    }
                 }
             } catch (System.Exception) {
             }
@@ -191,10 +191,10 @@ namespace GameEngine.Utils
         public LuaStringBuffer readFileToeString(string path) {
             byte[] bytes = new byte[1];
             try {
-                FileStream fs = new FileStream(path, FileMode.Open);
-                BinaryReader read = new BinaryReader(fs);
-                bytes = read.ReadBytes((int)fs.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read)) {
+                    BinaryReader read = new BinaryReader(fs);
+                    bytes = read.ReadBytes((int)fs.Length);
+                }
             } catch (Exception) {
             }
             return new LuaStringBuffer(bytes);
@@ -272,12 +272,12 @@ namespace GameEngine.Utils
         void CheckCharInputLength()
         {
             // Truncation applies only to the input registered in checkCharInput, and only when it
-            // is the current IME input. The length is checked on imeText, but the Substring is
-            // taken from checkCharInput.value.
+            // is the current IME input. The length is checked on imeText, and the value is cut
+            // from imeText, which may be longer than checkCharInput.value.
             if (checkCharInput != null && checkCharInput == UIInput.curIMEInput && UIInput.imeText.Length > curMaxCharInput)
             {
                 // 重设输入值
-                checkCharInput.value = checkCharInput.value.Substring(0, curMaxCharInput);
+                checkCharInput.value = UIInput.imeText.Substring(0, curMaxCharInput);
             }
         }
 

@@ -135,7 +135,7 @@ namespace GameEngine.Utils {
             }
         }
 
-        static public void Debug(string filter, object message, params object[] argv)
+        static public void Debug(string filter, object message, object[] argv)
         { 
             if((DebugFilterStr!=String.Empty)&&(DebugFilterStr!=filter))
             {

@@ -145,6 +145,8 @@ namespace GameEngine.Utils
 
         protected void initMaterial(int type)
         {
+            // The material being replaced or dropped is destroyed, so blur cycles do not pile up materials.
+            Object.Destroy(m_Material);
             switch (type)
             {
                 case POST_FX_OFF:

@@ -75,6 +75,7 @@ namespace GameEngine.Utils
             encoded_.SetPixels32(pd_);
             encoded_.Apply();
 
+            Object.Destroy(encoded);
             encoded = null;
             _lastEncodeText = textForEncoding;
             return encoded_;
