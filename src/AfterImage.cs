@@ -135,6 +135,8 @@ public class AfterImage
                 {
                     if (_meshGoList[j][i] != null)
                     {
+                        GameObject.DestroyImmediate(_meshGoList[j][i].meshRender.GetComponent<MeshFilter>().sharedMesh);
+                        GameObject.DestroyImmediate(_meshGoList[j][i].meshRender.sharedMaterial);
                         GameObject.DestroyImmediate(_meshGoList[j][i].meshRender.gameObject);
                     }
                 }
@@ -164,8 +166,8 @@ public class AfterImage
         }
         else
             deltaTime += elapsedTime;
-        // The distance is measured from the first renderer to _lastAddPos, which holds the copy's
-        // position including its 0.5 z offset.
+        // The distance is measured from the first renderer to _lastAddPos, the renderer's position
+        // at the last snapshot (without the copy's 0.5 z offset).
         if (_refresh_dist > 0 && _renderList.Count > 0 && Vector3.Distance(_renderList[0].gameObject.transform.position, _lastAddPos) > _refresh_dist)
         {
             is_add_image = true;
@@ -188,6 +190,8 @@ public class AfterImage
                     {
                         if (_meshGoList[j][i] != null)
                         {
+                            GameObject.DestroyImmediate(_meshGoList[j][i].meshRender.GetComponent<MeshFilter>().sharedMesh);
+                            GameObject.DestroyImmediate(_meshGoList[j][i].meshRender.sharedMaterial);
                             GameObject.DestroyImmediate(_meshGoList[j][i].meshRender.gameObject);
                         }
                     }
@@ -256,12 +260,12 @@ public class AfterImage
             string meshName = string.Format("meshName_{0}", i);
             GameObject meshGo = new GameObject(meshName);
             // These copies are hidden, not saved and not destroyed on scene load, so Dispose and
-            // the trim must destroy them explicitly.
+            // the trim must destroy them explicitly, with their baked mesh and material.
             meshGo.hideFlags = HideFlags.HideAndDontSave;
 
             meshGo.transform.position = new Vector3(_renderList[i].gameObject.transform.position.x, _renderList[i].gameObject.transform.position.y, _renderList[i].gameObject.transform.position.z + 0.5f);
             if (i == 0)
-                _lastAddPos = meshGo.transform.position;
+                _lastAddPos = _renderList[i].gameObject.transform.position;
             meshGo.transform.rotation = _renderList[i].gameObject.transform.rotation;
             if (_ai_type == 1)
             {

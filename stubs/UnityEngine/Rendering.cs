@@ -37,6 +37,9 @@ namespace UnityEngine
             return new RenderTexture(width, height, depthBuffer, format);
         }
 
+        /// <summary>The stand-in keeps no pool: a released temporary texture is destroyed.</summary>
+        public static void ReleaseTemporary(RenderTexture temp) { Destroy(temp); }
+
 
     }
 

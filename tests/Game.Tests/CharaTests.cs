@@ -350,6 +350,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Shadow_AfterImage_FreeTheirTextureMeshesAndMaterials_StillRoleAddsNoCopy()
+        {
+            WriteModel(40006);
+            Character c = LoadedRole(CHARA_MGR_TYPE.HERO, 1, 40006);
+            c.setRealShadow();
+            Frames(1);
+            RenderTexture tex = c.GetComponent<ShadowManager>().cameraTexture;
+            Material shadowMat = GameObject.Find("Shadow/shadowplane_MainRole").GetComponent<Renderer>().sharedMaterial;
+            c.GetComponent<ShadowManager>().DestoryCamera();
+            Frames(1);
+            Assert.True(tex == null && shadowMat == null);
+
+            AfterImage.EnableAfterImage(1, c.modelObj.model, 0, 0, 0, 2, 10f, 0.3f, 0, Color.white);
+            Func<List<MeshRenderer>> copies = () => UnityEngine.Object.FindObjectsOfType(typeof(MeshRenderer)).Cast<MeshRenderer>().Where(m => m.name == "meshName_0").ToList();
+            Frames(5);
+            MeshRenderer first = Assert.Single(copies());
+            var made = new List<UnityEngine.Object> { first.GetComponent<MeshFilter>().sharedMesh, first.sharedMaterial };
+            for (int x = 1; x <= 2; x++) { c.SetPos(new Vector3(x, 0, 0)); Frames(1); }
+            Assert.Equal(2, copies().Count);
+            Assert.All(made, o => Assert.True(o == null));
+            copies().ForEach(m => made.AddRange(new UnityEngine.Object[] { m.GetComponent<MeshFilter>().sharedMesh, m.sharedMaterial }));
+            AfterImage.DisableAfterImage(1);
+            Frames(1);
+            Assert.All(made, o => Assert.True(o == null));
+        }
+
+        [Fact]
         public void Wing_Shadow_AfterImage()
         {
             WriteModel(40006);

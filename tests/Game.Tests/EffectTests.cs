@@ -113,7 +113,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Mount_FollowsAFighterMirroredByDirection_TranParentBreakSetPos_GoesWithItsMount()
+        public void Mount_FollowsAFighterMirroredByDirection_TranParentBreakSetPos_TranDirPlaced_GoesWithItsMount()
         {
             Character fighter = CharaMgr.Instance.AddRole(CHARA_MGR_TYPE.FIGHTER, 1);
             Effect e = Loaded(EffectResType.Skill, "m1");
@@ -148,6 +148,11 @@ namespace Game.Tests
             t.mountToParent(target.transform);
             Assert.Same(target.transform, t.transform.parent);
             Near(target.transform.position, t.transform.position);
+            target.transform.forward = Vector3.right;
+            Effect d = Loaded(EffectResType.Skill, "m4");
+            d.mountEffectTran(target.transform, false, true, new Vector3(0, 0, 2));
+            Near(new Vector3(11, 0, 0), d.transform.position);
+            Near(Vector3.right, d.transform.forward);
 
             Effect onFighter = Loaded(EffectResType.Skill, "m3");
             onFighter.mountEffect(fighter, true, false, Vector3.zero);

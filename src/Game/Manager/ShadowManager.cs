@@ -149,7 +149,13 @@ namespace Game.Manager
 			}
 			if (shadowplane != null)
 			{
+				Destroy(shadowplane.GetComponent<Renderer>().sharedMaterial);
 				Destroy(shadowplane);
+			}
+			if (cameraTexture != null)
+			{
+				RenderTexture.ReleaseTemporary(cameraTexture);
+				cameraTexture = null;
 			}
 		}
 

@@ -58,6 +58,7 @@ namespace GameEngine.EffectNS
         private float _customScaleY = 1f;
         private float _newCustomScaleX = 1f;
         private float _newCustomScaleY = 1f;
+        private bool _arScaleApplied = false;
 
         internal int _battle_cnt = 0;           // public  for pool use , 在对象池放入、取用时填充，避免释放资源造成的层级错误  
         internal int _gc_cnt = 0;           // public  for pool use , 在对象池放入、取用时填充，避免释放资源造成的层级错误  
@@ -243,7 +244,10 @@ namespace GameEngine.EffectNS
         public void endAlphaChange()
         {
             _colorChangeTimer = 0;
-            changeAlpha(effectRes.transform, 1f);
+            if (effectRes != null)
+            {
+                changeAlpha(effectRes.transform, 1f);
+            }
         }
 
         public void setParticleScale(float x, float y)
@@ -274,12 +278,13 @@ namespace GameEngine.EffectNS
                 // gives 2, and a later scale 3 gives 2 * 3/2 = 3.
                 float newScaleX = _newCustomScaleX / _customScaleX * oldScale.x;
                 float newScaleY = _newCustomScaleY / _customScaleY * oldScale.y;
-                if (this.mgrType == EFF_MGR_TYPE.ARShow)
+                if (this.mgrType == EFF_MGR_TYPE.ARShow && !_arScaleApplied)
                 {
-                    // AR effects always get the global AR factors on top of any custom scale, even
-                    // when no custom scale was requested.
+                    // AR effects get the global AR factors once on top of any custom scale, even
+                    // when no custom scale was requested; later calls keep them in the local scale.
                     newScaleX = newScaleX * arScaleX;
                     newScaleY = newScaleY * arScaleY;
+                    _arScaleApplied = true;
                 }
 
                 this.transform.localScale = new Vector3(newScaleX, newScaleY, oldScale.z);
@@ -423,7 +428,8 @@ namespace GameEngine.EffectNS
             _isMountDir = syncDir;
 
             // Bind plus direction parents the effect to the target so Unity carries both position
-            // and rotation; otherwise Update follows the stored transform each frame.
+            // and rotation; bind alone makes Update follow the stored transform each frame, and
+            // direction alone places the effect once, facing as the target does.
             if (_isMountBind && _isMountDir)
             {
                 this.gameObject.transform.parent = target_tran;
@@ -443,6 +449,9 @@ namespace GameEngine.EffectNS
                 {
                     _mountRole = null;
                     _mountTran = target_tran;
+                    this.gameObject.transform.forward = target_tran.forward;
+                    setPos(target_tran.position);
+                    this.gameObject.transform.Translate(posOffset);
                 }
                 else
                 {
