@@ -164,6 +164,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Look_FinishesWithAFailedControllerOrNoModel()
+        {
+            WriteModel(40007, "02");
+            Character c = LoadedRole(CHARA_MGR_TYPE.WALKER, 1, 40007);
+            Assert.True(c.isLoaded);
+            Assert.Null(AnimatorOf(c).runtimeAnimatorController);
+
+            Character none = mgr.AddRole(CHARA_MGR_TYPE.WALKER, 2);
+            bool done = false;
+            none.loadResCompCall = () => done = true;
+            none.setRenderInfo((CharaResType)2, 40007, 1, ACType.Battle, false);
+            Assert.True(done);
+        }
+
+        [Fact]
         public void ModelVisuals_FadeFlashScaleVisibilityLayer()
         {
             WriteModel(40003);
@@ -253,6 +268,37 @@ namespace Game.Tests
             for (int i = 0; i < 20 && !done; i++) { Frames(1); pos.update(); }
             Assert.True(done);
             Assert.Same(c.transform, c.modelObj.model.transform.parent);
+
+            bool second = false;
+            pos.SetAnimationPosCtrl("rig1", () => pos.SetAnimationPosCtrl("rig1", () => second = true));
+            for (int i = 0; i < 60 && !second; i++) { Frames(1); pos.update(); }
+            Assert.True(second);
+
+            var early = new AnimationPosCtrl();
+            early.SetCtrlParentObj(c.gameObject);
+            early.SetCtrlObject(c.modelObj.model);
+            early.SetAnimationPosCtrl("rig9");
+            early.Stop();
+            Assert.Equal(Vector3.one, c.modelObj.model.transform.localScale);
+            Assert.Equal(Quaternion.identity, c.modelObj.model.transform.localRotation);
+        }
+
+        [Fact]
+        public void Actions_QueuedBeforeTheModelLoaded_EndsOnce()
+        {
+            WriteModel(40008);
+            Character c = mgr.AddRole(CHARA_MGR_TYPE.WALKER, 1);
+            bool loaded = false;
+            c.loadResCompCall = () => loaded = true;
+            c.setRenderInfo(CharaResType.NORMAL, 40008, 1, ACType.Battle, false);
+            var ended = new List<int>();
+            c.playAnimation(401, false, s => ended.Add(s));
+            RunUntil(() => loaded);
+            Assert.True(AnimatorOf(c).GetCurrentAnimatorStateInfo(0).IsName("attack1"));
+            Assert.Empty(ended);
+            RunUntil(() => ended.Count == 1, 30);
+            Frames(5);
+            Assert.Equal(new[] { 401 }, ended);
         }
 
         void AStarGrid(string grid)
@@ -278,6 +324,34 @@ namespace Game.Tests
             Assert.DoesNotContain(seen, v => v.x < 3 && v.z >= 2 && v.z < 3);
             Assert.Contains(seen, v => v.x >= 3);
             Assert.False(c.ctrl.isMoveing());
+        }
+
+        [Fact]
+        public void Move_NoPathStopWhileSeekingAndChainedMoves_EndAsAsked()
+        {
+            AStarGrid("grid 5 5 1 0 0\n.....\n.....\n#####\n.....\n.....\n");
+            Character c = mgr.AddRole(CHARA_MGR_TYPE.WALKER, 1);
+            c.setCtrlType(0);
+            c.SetPos(new Vector3(0.5f, 0, 0.5f));
+            object got = null;
+            c.ctrl.goToPosition(new Vector3(0.5f, 0, 4.5f), p => got = p, "no way");
+            Frames(2);
+            Assert.Equal("no way", got);
+            Assert.False(c.ctrl.isMoveing());
+
+            c.ctrl.goToPosition(new Vector3(4.5f, 0, 0.5f), p => got = p, "stopped");
+            c.ctrl.stopMove();
+            Frames(20);
+            Near(new Vector3(0.5f, 0, 0.5f), c.GetPos());
+            c.ctrl.goToPosition(new Vector3(4.5f, 0, 0.5f), p => got = p, "replaced");
+            c.ctrl.goToPositionStraight(new Vector3(0.5f, 0, 1.5f), p => got = p, "straight");
+            RunUntil(() => "straight".Equals(got), 20);
+            Frames(20);
+            Near(new Vector3(0.5f, 0, 1.5f), c.GetPos());
+
+            c.ctrl.goToPositionStraight(new Vector3(1.5f, 0, 1.5f), p => c.ctrl.goToPositionStraight(new Vector3(1.5f, 0, 0.5f), q => got = q, "chained"));
+            RunUntil(() => "chained".Equals(got), 30);
+            Near(new Vector3(1.5f, 0, 0.5f), c.GetPos());
         }
 
         [Fact]
@@ -366,6 +440,12 @@ namespace Game.Tests
             Assert.True(wing.modelObj.model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("wingstand"));
             c.SetPos(new Vector3(4, 0, 1));
             Assert.Equal(new Vector3(4, 0, 1), wing.modelObj.model.transform.position);
+            WriteModel(50002, "02");
+            wing.setLayer(LayerMask.NameToLayer("Model"));
+            done = false;
+            wing.setRenderInfo(50002, false);
+            RunUntil(() => done);
+            Assert.Equal(LayerMask.NameToLayer("Model"), wing.modelObj.model.transform.Find("body/sfx").gameObject.layer);
 
             c.setRealShadow();
             Frames(2);

@@ -342,16 +342,20 @@ namespace GameEngine.CharaNS
         {
             if (_waitAniState != -1)
             {
-                playAnimation(_waitAniState, _waitAniDirect, _waitEndCallBack);
+                // The queue is emptied first, so endWaitAni does not end the request being
+                // replayed.
+                int waitState = _waitAniState;
+                EndActCallBack waitEndCallBack = _waitEndCallBack;
                 _waitAniState = -1;
                 _waitEndCallBack = null;
+                playAnimation(waitState, _waitAniDirect, waitEndCallBack);
                 return true;
             }
             return false;
         }
 
         /// <summary>
-        /// A queued callback still receives its queued state when it is replaced or replayed.
+        /// A queued callback still receives its queued state when it is replaced.
         /// </summary>
         private void endWaitAni()
         {

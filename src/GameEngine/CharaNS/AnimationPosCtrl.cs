@@ -168,8 +168,9 @@ namespace GameEngine.CharaNS
 		{
 			if (_endCallback != null)
 			{
-				_endCallback();
+				EndActCallBack callBack = _endCallback;
 				_endCallback = null;
+				callBack();
 			}
 		}
 		
@@ -215,7 +216,8 @@ namespace GameEngine.CharaNS
 		{
 			// Cleared first so update() and Stop() cannot call end() a second time.
 			_play = false;
-			if (_ctrlObj)
+			// Only a model that was attached to the rig is put back; before that nothing was saved.
+			if (_ctrlObj && _ctrlMgrObj)
 			{
 				// Puts the model back under its original parent at local zero with its saved
 				// rotation and scale.
@@ -231,11 +233,13 @@ namespace GameEngine.CharaNS
 				_animator = null;
 			}
 
-			// The callback is cleared before it runs again, so it fires at most once per play.
+			// The callback is cleared before it runs, so it fires at most once per play and a next
+			// move it starts keeps its own callback.
 			if (_endCallback != null)
 			{
-				_endCallback();
+				EndActCallBack callBack = _endCallback;
 				_endCallback = null;
+				callBack();
 			}
 		}
 

@@ -227,9 +227,9 @@ namespace GameEngine.CharaNS
 
 		private void OnSeekComplete(Pathfinding.Path p)
 		{
-			// Results are dropped on error, or once stopMove or a direct move has cleared the
-			// seeking flag.
-			if (this != null && _chara.gameObject != null && !p.error && _isSeeking)
+			// Results are dropped once stopMove or a direct move has cleared the seeking flag. An
+			// error counts as a path that cannot be used.
+			if (this != null && _chara.gameObject != null && _isSeeking)
 			{
 				if (_moveTime > 0)
 				{
@@ -243,7 +243,7 @@ namespace GameEngine.CharaNS
 				bool can_move = false;
 				_isSeeking = false;
 				// A radius of 0 always keeps every path point.
-				int end_count = GetCutPathCount(p.vectorPath, 0);
+				int end_count = p.error ? 0 : GetCutPathCount(p.vectorPath, 0);
 				if (end_count > 0)
 				{
 					List<Vector3> new_path = modifyAstar(p.vectorPath, end_count);
@@ -401,10 +401,8 @@ namespace GameEngine.CharaNS
 
 		private void PathInterrupt()
 		{
-			if (_endCallback != null)
-			{
-				_endCallback(_endCallParam);
-			}
+			EndWayCallBack callback = _endCallback;
+			object callParam = _endCallParam;
 
 			_endCallback = null;
 			_endCallParam = null;
@@ -416,6 +414,14 @@ namespace GameEngine.CharaNS
 				_moveSpeed = _lastMoveSpeed;
 				_moveTime = 0;
 				_lastMoveSpeed = 0;
+			}
+
+			// The move ends (walking flag, any older path) before the callback runs, so a move the
+			// callback starts is kept.
+			stopMove();
+			if (callback != null)
+			{
+				callback(callParam);
 			}
 		}
 
@@ -476,6 +482,7 @@ namespace GameEngine.CharaNS
 			_path = null;
 			_currentWaypoint = 0;
 			_isWalking = false;
+			_isSeeking = false;
 			_moveBack = false;
 			_walkingTime = 0;
 
@@ -528,6 +535,7 @@ namespace GameEngine.CharaNS
 				return;
             }
             _endCallback = callback;
+            _isSeeking = false;
 
             setPath(path, wayPointIndex, sendPath);
         }
@@ -747,13 +755,15 @@ namespace GameEngine.CharaNS
 
 		protected void onReachPathEnd()
 		{
-			// The callback runs before stopMove, which clears it; a callback that starts a new
-			// move has that callback cleared too.
-			if (_endCallback != null)
-			{
-				_endCallback(_endCallParam);
-			}
+			// stopMove clears the callback, so it is kept first and runs after the stop; a callback
+			// that starts a new move keeps that move.
+			EndWayCallBack callback = _endCallback;
+			object callParam = _endCallParam;
 			stopMove();
+			if (callback != null)
+			{
+				callback(callParam);
+			}
 		}
 
 

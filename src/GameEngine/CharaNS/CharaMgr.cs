@@ -230,6 +230,7 @@ namespace GameEngine.CharaNS
                     enumer.Current.Value.dispose();
                 }
                 charaDic.Clear();
+                RemoveTypeShowCheck((CHARA_MGR_TYPE)i);
             }
         }
 

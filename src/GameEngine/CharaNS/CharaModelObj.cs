@@ -526,8 +526,8 @@ namespace GameEngine.CharaNS
         }
 
         /// <summary>
-        /// Failure marks the controller as done but, unlike success, does not call
-        /// CheckLoadComplete.
+        /// Failure marks the controller as done and, like success, calls CheckLoadComplete, so the
+        /// model finishes without a controller.
         /// </summary>
         void OnCtrlLoadFailed(LoadResult result, object param)
         {
@@ -537,6 +537,8 @@ namespace GameEngine.CharaNS
             _isAnimCtrlLoading = false;
 
             SetAC();
+
+            CheckLoadComplete();
         }
 
         void SetAC()
@@ -631,14 +633,16 @@ namespace GameEngine.CharaNS
                 _loadedModel = null;
             }
 
-            _model.transform.localScale = _modelOrgScale * _scale;
-
             if (_model != null)
             {
+                _model.transform.localScale = _modelOrgScale * _scale;
+
                 // Lists are rebuilt because the instance may have been replaced.
                 modelChildRenders.Clear();
                 sfxChild.Clear();
 
+                if (_roleMaterial != null)
+                    GameObject.Destroy(_roleMaterial);
                 _roleMaterial = null;
                 GetRenders(_model.transform);
 
@@ -709,6 +713,7 @@ namespace GameEngine.CharaNS
 
 
             setModelVisible(_modelVisible);
+            SetModelPart(CharaConstant.PartIndex.MAIN_PART, _model);
             CumputeOriginHeight();
 
             _isLoaded = true;
@@ -1044,6 +1049,7 @@ namespace GameEngine.CharaNS
 
             if (null != _roleMaterial)
             {
+                GameObject.Destroy(_roleMaterial);
                 _roleMaterial = null;
             }
 

@@ -391,6 +391,8 @@ namespace GameEngine.CharaNS
                 mqi.model_queue.Clear();
             }
             _pool.Clear();
+            foreach (GameObject so in _shadowPool)
+                GameObject.Destroy(so);
             _shadowPool.Clear();
         }
 

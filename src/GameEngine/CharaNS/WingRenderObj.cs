@@ -22,7 +22,7 @@ namespace GameEngine.CharaNS
         public bool haveResSet;
         public bool finishLoad;
 
-        private int _layer;
+        private int _layer = -1;
 
         protected bool _isDispose;
 
@@ -73,7 +73,7 @@ namespace GameEngine.CharaNS
 
         /// <summary>
         /// Kept so the value persists after a model swap; only the current model's children are
-        /// relayered here.
+        /// relayered here, a later model's when it has loaded.
         /// </summary>
         public void setLayer(int layer)
         {
@@ -219,6 +219,9 @@ namespace GameEngine.CharaNS
             }
 
             finishLoad = true;
+            // Attaching gave the model its parent's layer; a layer set on the wing is put back.
+            if (_layer >= 0)
+                _modelObj.apllyChildrenLayer(_layer);
 
             bool bSuc = setAnimator(_modelObj.model);
 
