@@ -87,13 +87,12 @@ public class LuaScriptMgr
     /// 就是init函数的快捷方式
     /// </summary>
     public void Start(Action func = null) {
-        if (func == null) {
-            Init(null);
+        if (func == null || lua != null) {
+            Init(func);
         }
         else {
             // The wrapper runs the start step and then the caller's callback. If the state already
-            // exists, Init calls this wrapper directly, so StartAfterBind runs again on the live
-            // state.
+            // exists, Init only calls the caller's callback (above).
             Init(
                 () => {
                     StartAfterBind();
@@ -106,8 +105,8 @@ public class LuaScriptMgr
     /// 就是init函数的快捷方式; 使用模拟服务器的搜索路径
     /// </summary>
     public void StartServer(Action func = null) {
-        if (func == null) {
-            Init(null, true);
+        if (func == null || lua != null) {
+            Init(func, true);
         }
         else {
             // The server flag is not passed to Init here because Init only uses it when func is

@@ -163,6 +163,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Cancel_OfARunningLoadOfAMissingFile_ThrowsNothing()
+        {
+            StartGame("");
+            Frames(10);
+            ResLoaded loaded = (r, p) => { };
+            ResMgr.instance.GetAssetRes("a/gone.assetbundle", loaded, null);
+            Frames(1);
+            ResMgr.instance.CancelGettingRes("a/gone.assetbundle", loaded, null);
+            Frames(10);
+            Assert.DoesNotContain(log, l => l.Contains("NullReferenceException"));
+        }
+
+        [Fact]
         public void RefCounts_DecResToZeroLetsTheSweepDisposeTheEntryAndItsDependency_ThenUnloadResReachesLua()
         {
             StartGame("role/hero.assetbundle: tex/hero.assetbundle");

@@ -121,6 +121,13 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LuaResMgr_AnAbsentProtoGivesNull()
+        {
+            StartGame();
+            Assert.Null(GameEngine.LoadSys.LuaResMgr.instance.getProtoDataByName("none.proto"));
+        }
+
+        [Fact]
         public void LayerType_BoundToLua_WithItsErrors()
         {
             StartGame();

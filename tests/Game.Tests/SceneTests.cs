@@ -357,5 +357,24 @@ namespace Game.Tests
             Frames(2);
             Assert.Equal("in3true;out3;", Eval("calls"));
         }
+
+        [Fact]
+        public void SceneSwitch_DestroysTheOldMapsShadowCameras_AndAMapLoadedBeforeTheSceneWasReady()
+        {
+            Scene3D(20, Map3D + "scene/static/20/caster : Game.Manager.ShadowManager\n");
+            Scene3D(21);
+            Scene3D(22);
+            File.Delete(Path.Combine(Application.dataPath, "scene/scene3d/21/astar/astar_21.assetbundle"));
+            BaseScene3D scene = Loaded3D(20);
+            Assert.NotNull(GameObject.Find("Shadow/ShadowCamera_MainRole"));
+
+            scene.LoadScene(21);
+            RunUntil(() => scene.GetSceneGameObject() != null);
+            Assert.Null(GameObject.Find("Shadow/ShadowCamera_MainRole"));
+            GameObject map21 = scene.GetSceneGameObject();
+            Assert.False(scene.isSceneInited);
+            scene.LoadScene(22);
+            Assert.True(map21 == null);
+        }
     }
 }

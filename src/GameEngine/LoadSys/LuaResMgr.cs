@@ -88,7 +88,7 @@ namespace GameEngine.LoadSys {
             else {
                 Logger.Info("~~~~~~~~~~~~~~~~~~~~~~~~~~~LUA包出错:");
             }
-            ResMgr.instance.DecRes("Data/Lua/luaData.assetbundle");
+            ResMgr.instance.DecRes(result.filePath);
         }
 
         [NoToLua]
@@ -150,7 +150,7 @@ namespace GameEngine.LoadSys {
                     data = File.ReadAllBytes(filepath);
                 }
             }
-            string result = Encoding.Default.GetString(data);
+            string result = data == null ? null : Encoding.Default.GetString(data);
             return result;
         }
 

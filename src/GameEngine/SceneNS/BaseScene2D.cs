@@ -171,9 +171,11 @@ namespace GameEngine.SceneNS
 			
 			if (onSceneLoaded != null)
 			{ 
-				onSceneLoaded(_sceneID);
-				// The callback fires once; callers must set it again before each load.
+				// The callback fires once; callers must set it again before each load (it is cleared
+				// first, so a callback set from inside the handler stays).
+				LoadScene2DCB cb = onSceneLoaded;
 				onSceneLoaded = null;
+				cb(_sceneID);
 			}
 		}
 	}

@@ -73,8 +73,8 @@ namespace GameEngine.SceneNS
 		{
 			if (scene_id == _sceneID)
 				return;
-			_sceneID = scene_id;
 			UnloadScene();
+			_sceneID = scene_id;
 
 			if (_sceneID <= 0)
 			{
@@ -128,12 +128,8 @@ namespace GameEngine.SceneNS
 			}
 			if (null != _sceneGO)
 			{
-				// The object is destroyed only once the scene reached ready state; otherwise the
-				// reference is just dropped.
-				if (_isSceneGOReady)
-				{
-					GameObject.DestroyImmediate(_sceneGO);
-				}
+				// The object is destroyed whether or not the scene reached ready state.
+				GameObject.DestroyImmediate(_sceneGO);
 				_sceneGO = null;
 				_sceneStatic = null;
 			}
@@ -158,7 +154,7 @@ namespace GameEngine.SceneNS
 				_sceneGO.SetActive(is_visible);
 				if(is_visible)//进入游戏时开启雾效
 				{
-					RenderSettings.fog = true;
+					RenderSettings.fog = _fogLoaded;
 				}
 				else
 				{
@@ -299,7 +295,8 @@ namespace GameEngine.SceneNS
 				ResMgr.instance.CancelGettingRes(_astarDataPath, OnAStarDataLoaded, null);
 			}
 
-			// Fog has no release branch; once loaded it is only cancelled while still pending.
+			// Fog has no release branch: OnFogDataLoaded releases its reference once the file is
+			// read, so here it is only cancelled while still pending.
 			if (!_fogLoaded && !string.IsNullOrEmpty(_fogDataPath))
 			{
 				ResMgr.instance.CancelGettingRes(_fogDataPath, OnFogDataLoaded, null);
@@ -395,8 +392,9 @@ namespace GameEngine.SceneNS
 			_isSceneInited = true;
 			if (onSceneLoaded != null)
 			{ 
-				onSceneLoaded(_sceneID);
+				LoadScene3DCB cb = onSceneLoaded;
 				onSceneLoaded = null;
+				cb(_sceneID);
 			}
 		}
 		
@@ -608,6 +606,7 @@ namespace GameEngine.SceneNS
 			{
 				Logger.Info("~~~~~~~~~~~~~~~~~~~~~~~~~~~FogData出错:");
 			}
+			ResMgr.instance.DecRes(result.filePath);
 		}
 
 		private void InitLightMaps(Texture2D lightmap)
