@@ -1057,7 +1057,7 @@ public static partial class DelegateFactory
 	{
 		/// <summary>
 		/// Only the constructors are declared here. The class is partial, so its Call and
-		/// CallWithSelf methods come from another part of the same class.
+		/// CallWithSelf methods come from DelegateFactory.PlatformEvents.cs.
 		/// </summary>
 		public GameEngine_Utils_JavaMrg_EndPlayMusicCallFunc_Event(LuaInterface.LuaFunction func) : base(func) {}
 		public GameEngine_Utils_JavaMrg_EndPlayMusicCallFunc_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) { }
