@@ -47,7 +47,7 @@ namespace GameEngine.CharaNS
             }
         }
 
-        private static Comparison<CharaShowInfo> bs = (CharaShowInfo a, CharaShowInfo b) =>
+        private static Comparison<CharaShowInfo> showPriorityComparison = (CharaShowInfo a, CharaShowInfo b) =>
         {
             return b.show_priority.CompareTo(a.show_priority);
         };
@@ -533,7 +533,7 @@ namespace GameEngine.CharaNS
 
                             sort_list.Add(showInfo);
                         }
-                        sort_list.Sort(bs);
+                        sort_list.Sort(showPriorityComparison);
                         int show_cnt = 0;
                         var sortCount = sort_list.Count;
                         for (int j = 0; j < sortCount; ++j)
