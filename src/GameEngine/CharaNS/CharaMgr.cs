@@ -498,7 +498,7 @@ namespace GameEngine.CharaNS
                         limit_change_arr[i] = false;
                     }
                     if (show_info_dic_arr[i].Count > limit_show_num_arr[i])
-                        need_sort |= true;
+                        need_sort = true;
 
                     last_update_cnt_arr[i] = show_info_dic_arr[i].Count;
                     if (need_sort)
