@@ -90,7 +90,7 @@ namespace GameEngine.CharaNS {
                 // restarting.
                 float rate = timer / _flash_time;
                 float falloff = 0f;
-                float temp_flag = 0f;
+                float intensity = 0f;
                 // Triangle wave: falloff is min_falloff at rate 0.5 and max_falloff at rate 0 and
                 // 1. With min 0.5, max 3.5, rate 0.75 gives 3.5 - 3 * 0.5 = 2.0.
                 if (rate > 0.5) {
@@ -106,14 +106,14 @@ namespace GameEngine.CharaNS {
                     if (rate > 0.5) {
                         // Intensity peaks at 8 mid-period and is 0 at both ends, in step with the
                         // falloff wave.
-                        temp_flag = (2f - rate * 2f) * 8f;
+                        intensity = (2f - rate * 2f) * 8f;
                     }
                     else{
-                        temp_flag = rate * 2f * 8f;
+                        intensity = rate * 2f * 8f;
                     }
 
                     if (_roleMaterialFlash.HasProperty("_RimIntensity")) {
-                        _roleMaterialFlash.SetFloat("_RimIntensity", temp_flag);
+                        _roleMaterialFlash.SetFloat("_RimIntensity", intensity);
                     }
                 }
                 
