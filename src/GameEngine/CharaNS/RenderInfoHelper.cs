@@ -130,7 +130,7 @@ namespace GameEngine.CharaNS
                         // relies on this after each ToString.
                         stb.Remove(0, stb.Length);
 
-                        int xxtexid = texId;
+                        int texIdToLoad = texId;
 
                         // For juexin, wings keep their own texture id but always load the juexin
                         // body. Other models try texId+10 first, then texture 11, and fall back to
@@ -142,10 +142,10 @@ namespace GameEngine.CharaNS
                             {
                                 ////翅
                                 ///////应装资源
-                                if (CheckExsitTexId(modelId, xxtexid))
+                                if (CheckExsitTexId(modelId, texIdToLoad))
                                 {
                                     stb.Append(streHead).Append("/Materials/").Append(modelId).Append("_t_")
-                                        .Append(xxtexid)
+                                        .Append(texIdToLoad)
                                         .Append(Global.ABFilePostfix);
                                     renderInfo.texture = stb.ToString();
                                     stb.Remove(0, stb.Length);
@@ -158,12 +158,12 @@ namespace GameEngine.CharaNS
                             else
                             {
                                 ////其它
-                                if (CheckExsitTexId(modelId, xxtexid + 10))
+                                if (CheckExsitTexId(modelId, texIdToLoad + 10))
                                 {
                                     ///////应装资源
-                                    xxtexid = xxtexid + 10;
+                                    texIdToLoad = texIdToLoad + 10;
                                     stb.Append(streHead).Append("/Materials/").Append(modelId).Append("_t_")
-                                        .Append(xxtexid)
+                                        .Append(texIdToLoad)
                                         .Append(Global.ABFilePostfix);
                                     renderInfo.texture = stb.ToString();
                                     stb.Remove(0, stb.Length);
@@ -183,10 +183,10 @@ namespace GameEngine.CharaNS
                                 else
                                 {
                                     ///////非装资源
-                                    if (CheckExsitTexId(modelId, xxtexid))
+                                    if (CheckExsitTexId(modelId, texIdToLoad))
                                     {
                                         stb.Append(streHead).Append("/Materials/").Append(modelId).Append("_t_")
-                                            .Append(xxtexid)
+                                            .Append(texIdToLoad)
                                             .Append(Global.ABFilePostfix);
                                         renderInfo.texture = stb.ToString();
                                         stb.Remove(0, stb.Length);
@@ -199,9 +199,9 @@ namespace GameEngine.CharaNS
                         else
                         {
                             ///////非装资源
-                            if (CheckExsitTexId(modelId, xxtexid))
+                            if (CheckExsitTexId(modelId, texIdToLoad))
                             {
-                                stb.Append(streHead).Append("/Materials/").Append(modelId).Append("_t_").Append(xxtexid)
+                                stb.Append(streHead).Append("/Materials/").Append(modelId).Append("_t_").Append(texIdToLoad)
                                     .Append(Global.ABFilePostfix);
                                 renderInfo.texture = stb.ToString();
                                 stb.Remove(0, stb.Length);
