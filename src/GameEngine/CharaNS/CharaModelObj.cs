@@ -411,27 +411,27 @@ namespace GameEngine.CharaNS
                 {
                     for (int i = 0, max = modelChildRenders.Count; i < max; i++)
                     {
-                        Renderer mats = modelChildRenders[i];
+                        Renderer renderer = modelChildRenders[i];
                         // These two named meshes each get their own copy of the role material, so
                         // part flashes affect only them.
-                        if (mats.gameObject.name == "skin_fenti2" || mats.gameObject.name == "skin_fenti3")//特殊贴图换另外一个质图
+                        if (renderer.gameObject.name == "skin_fenti2" || renderer.gameObject.name == "skin_fenti3")//特殊贴图换另外一个质图
                         {
                             Material mat;
-                            if (!_partMaterial.ContainsKey(mats.gameObject.name))
+                            if (!_partMaterial.ContainsKey(renderer.gameObject.name))
                             {
                                 mat = new Material(_roleMaterial);
                                 mat.mainTexture = _roleMaterial.mainTexture;
-                                _partMaterial[mats.gameObject.name] = mat;
+                                _partMaterial[renderer.gameObject.name] = mat;
                             }
                             else
                             {
-                                mat = _partMaterial[mats.gameObject.name];
+                                mat = _partMaterial[renderer.gameObject.name];
                             }
 
-                            Material[] old = mats.sharedMaterials;
+                            Material[] old = renderer.sharedMaterials;
                             if (old.Length == 1)
                             {
-                                mats.sharedMaterial = mat;
+                                renderer.sharedMaterial = mat;
                             }
                             else
                             {
@@ -441,16 +441,16 @@ namespace GameEngine.CharaNS
                                 {
                                     mtarr[count] = mat;
                                 }
-                                mats.sharedMaterials = mtarr;
+                                renderer.sharedMaterials = mtarr;
                             }
                             continue;
                         }
 
                         // 应用角色材质
-                        Material[] oldMat = mats.sharedMaterials;
+                        Material[] oldMat = renderer.sharedMaterials;
                         if (oldMat.Length == 1)
                         {
-                            mats.sharedMaterial = _roleMaterial;
+                            renderer.sharedMaterial = _roleMaterial;
                         }
                         else
                         {
@@ -459,7 +459,7 @@ namespace GameEngine.CharaNS
                             {
                                 mtarr[count] = _roleMaterial;
                             }
-                            mats.sharedMaterials = mtarr;
+                            renderer.sharedMaterials = mtarr;
                         }
                     }
                 }
@@ -653,25 +653,25 @@ namespace GameEngine.CharaNS
 
                     for (int i = 0, max = modelChildRenders.Count; i < max; i++)
                     {
-                        Renderer mats = modelChildRenders[i];
-                        if (mats.gameObject.name == "skin_fenti2" || mats.gameObject.name == "skin_fenti3")//特殊贴图换另外一个质图
+                        Renderer renderer = modelChildRenders[i];
+                        if (renderer.gameObject.name == "skin_fenti2" || renderer.gameObject.name == "skin_fenti3")//特殊贴图换另外一个质图
                         {
                             Material mat;
-                            if (!_partMaterial.ContainsKey(mats.gameObject.name))
+                            if (!_partMaterial.ContainsKey(renderer.gameObject.name))
                             {
                                 mat = new Material(_roleMaterial);
                                 mat.mainTexture = _roleMaterial.mainTexture;
-                                _partMaterial.Add(mats.gameObject.name, mat);
+                                _partMaterial.Add(renderer.gameObject.name, mat);
                             }
                             else
                             {
-                                mat = _partMaterial[mats.gameObject.name];
+                                mat = _partMaterial[renderer.gameObject.name];
                             }
 
-                            Material[] old = mats.sharedMaterials;
+                            Material[] old = renderer.sharedMaterials;
                             if (old.Length == 1)
                             {
-                                mats.sharedMaterial = mat;
+                                renderer.sharedMaterial = mat;
                             }
                             else
                             {
@@ -680,17 +680,17 @@ namespace GameEngine.CharaNS
                                 {
                                     mtarr[count] = mat;
                                 }
-                                mats.sharedMaterials = mtarr;
+                                renderer.sharedMaterials = mtarr;
                             }
                             continue;
                         }
 
 
                         // 应用角色材质
-                        Material[] oldMat = mats.sharedMaterials;
+                        Material[] oldMat = renderer.sharedMaterials;
                         if (oldMat.Length == 1)
                         {
-                            mats.sharedMaterial = _roleMaterial;
+                            renderer.sharedMaterial = _roleMaterial;
                         }
                         else
                         {
@@ -699,7 +699,7 @@ namespace GameEngine.CharaNS
                             {
                                 mtarr[count] = _roleMaterial;
                             }
-                            mats.sharedMaterials = mtarr;
+                            renderer.sharedMaterials = mtarr;
                         }
                     }
                 }
