@@ -68,7 +68,7 @@ namespace GameEngine.CharaNS
                     __modelPartList = new List<GameObject>();
                     // Exactly one slot is created, matching the single part handled in
                     // OnOneModelLoaded.
-                    for (int i = 0; i < 1; i++)
+                    for (int i = 0; i < (int)CharaConstant.PartIndex.MAX_PART_TYPE; i++)
                     {
                         __modelPartList.Add(null);
                     }
