@@ -261,8 +261,8 @@ namespace GameEngine.CharaNS
         /// <param name="time"></param>
         public void setMoveAnimation(MOVE_TYPE type, float time)
         {
-            // State 22 is played first, then the mix value decides between stand, walk and run.
-            playAnimation(22);
+            // wingstand is played first, then the mix value decides between stand, walk and run.
+            playAnimation((int)RoleAnimationState.wingstand);
             setMoveValue(type, time, -1f);
         }
 
