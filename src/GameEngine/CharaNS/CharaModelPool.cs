@@ -301,9 +301,8 @@ namespace GameEngine.CharaNS
             }
             else
             {
-                ModelQueueInfo temp = new ModelQueueInfo();
-                _pool[cmo.key] = temp;
-                mqi = temp;
+                mqi = new ModelQueueInfo();
+                _pool[cmo.key] = mqi;
             }
 
             mqi.last_update_time = Time.time;
@@ -345,8 +344,7 @@ namespace GameEngine.CharaNS
         {
             // Every field of the look is part of the key. Example: modelId 1001, texId 2 and
             // juexin 0 give "1001_2_<acType>_0".
-            string key = string.Format("{0}_{1}_{2}_{3}", ri.modelId, ri.texId, ri.acType, ri.juexin);
-            return key;
+            return string.Format("{0}_{1}_{2}_{3}", ri.modelId, ri.texId, ri.acType, ri.juexin);
         }
 
         public GameObject getShadow()
