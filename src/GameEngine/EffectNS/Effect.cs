@@ -71,8 +71,7 @@ namespace GameEngine.EffectNS
         {
             GameObject go = new GameObject();
             go.transform.position = Vector3.zero;
-            Effect effect = go.AddComponent<Effect>();
-            return effect;
+            return go.AddComponent<Effect>();
         }
 
         internal static Effect getEffectCtrl(EFF_MGR_TYPE mgrType, int uniID, EffectResType resType, string effectIdStr, float lifeTime = 0, bool initExec = false, int layer = 0, int detailLevel = 3, LoadEffectCallFunc func = null)
@@ -136,8 +135,7 @@ namespace GameEngine.EffectNS
         {
             // The main role's effects use full detail 3 and all others use 2, which hides the H
             // children.
-            int tDetailLevel = (caster != null && caster.isMainRole) ? 3 : 2;
-            return tDetailLevel;
+            return (caster != null && caster.isMainRole) ? 3 : 2;
         }
 
         private void instEffect(EffectResType resType, string resId, int layer, int detailLevel, bool initExec)
