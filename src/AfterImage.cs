@@ -67,8 +67,8 @@ public class AfterImage
         while (enumer.MoveNext())
         {
             var pair = enumer.Current;
-            var rUI = pair.Value;
-            rUI.Dispose();
+            var afterImage = pair.Value;
+            afterImage.Dispose();
         }
         afterImageDic.Clear();
     }
@@ -90,8 +90,8 @@ public class AfterImage
         while (enumer.MoveNext())
         {
             var pair = enumer.Current;
-            var rUI = pair.Value;
-            rUI.update(elapsedTime);
+            var afterImage = pair.Value;
+            afterImage.update(elapsedTime);
         }
     }
 
