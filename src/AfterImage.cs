@@ -281,11 +281,11 @@ public class AfterImage
 
             MeshFilter meshFilter = meshGo.AddComponent<MeshFilter>();
             meshFilter.mesh = mesh;
-            MeshRenderer meshRenderer_ = meshGo.AddComponent<MeshRenderer>();
-            meshRenderer_.material = GetMaterial(_renderList[i].sharedMaterial) ;
+            MeshRenderer meshRenderer = meshGo.AddComponent<MeshRenderer>();
+            meshRenderer.material = GetMaterial(_renderList[i].sharedMaterial) ;
 
             var newInf = new ImageInfo();
-            newInf.meshRender = meshRenderer_;
+            newInf.meshRender = meshRenderer;
             imList.Add(newInf);
         }
         _meshGoList.Add(imList);
