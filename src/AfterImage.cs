@@ -294,7 +294,7 @@ public class AfterImage
     Material GetMaterial(Material mat)
     {
         // A new material is made for every copy, carrying over only the source main texture.
-        Material newMat = new Material(CurShader as Shader);
+        Material newMat = new Material(CurShader);
         newMat.SetTexture("_MainTex", mat.mainTexture);
         if (newMat.HasProperty("_Color"))
         {
