@@ -807,20 +807,20 @@ namespace GameEngine.CharaNS
 
 			if (_hoverHeight > 0 || _hSpeed > 0)
 			{
-				float move_time = _gravity * Time.deltaTime;
+				float speed_step = _gravity * Time.deltaTime;
                 
 				// While hovering and not rising, the character falls at 1/25 of gravity.
 				if (_hoverTime > 0 && _hSpeed <= 0)
 				{
-                    _hSpeed -= move_time/25;
+                    _hSpeed -= speed_step/25;
 				}
 				else if (_flyHeight == 0)
 				{
-					_hSpeed -= move_time;
+					_hSpeed -= speed_step;
                 }
 				else if (_hSpeed > 0 && _hoverHeight < _flyHeight)
 				{
-					_hSpeed += move_time;
+					_hSpeed += speed_step;
                 }
 				else if (_hSpeed > 0 && _hoverHeight >= _flyHeight)
                 {
@@ -828,7 +828,7 @@ namespace GameEngine.CharaNS
                 }
 				else
 				{
-					_hSpeed -= 2*move_time;
+					_hSpeed -= 2*speed_step;
 				}
 
 				_hoverHeight += _hSpeed * Time.deltaTime;
