@@ -688,7 +688,7 @@ namespace GameEngine.CharaNS
 			Vector3 vDeltaPos = _path[_currentWaypoint] - charPos;
 			// This frame's step; if it reaches or passes the waypoint, the character is placed on
 			// the waypoint instead.
-			Vector3 vDirEarly = vDeltaPos.normalized * _moveSpeed * deltaTime;
+			Vector3 vStep = vDeltaPos.normalized * _moveSpeed * deltaTime;
 			_moveDir = vDeltaPos.normalized;
 
 			bool bArrived = false;
@@ -708,7 +708,7 @@ namespace GameEngine.CharaNS
 				{
 					bArrived = true;
 				}
-                else if (vDirEarly.sqrMagnitude >= vDeltaPos.sqrMagnitude)
+                else if (vStep.sqrMagnitude >= vDeltaPos.sqrMagnitude)
                 {
 					_chara.SetPos(_path[_currentWaypoint]);
                     bArrived = true;
@@ -720,11 +720,11 @@ namespace GameEngine.CharaNS
 				// 位移
 				if (_charCtrl != null)
 				{
-					_chara.gameObject.transform.Translate(vDirEarly, Space.World);
+					_chara.gameObject.transform.Translate(vStep, Space.World);
 				}
 				else
 				{
-					_chara.SetPos(charPos + vDirEarly);
+					_chara.SetPos(charPos + vStep);
 				}
 				
 			}
