@@ -67,8 +67,8 @@ public class AfterImage
         while (enumer.MoveNext())
         {
             var pair = enumer.Current;
-            var rUI = pair.Value;
-            rUI.Dispose();
+            var afterImage = pair.Value;
+            afterImage.Dispose();
         }
         afterImageDic.Clear();
     }
@@ -90,8 +90,8 @@ public class AfterImage
         while (enumer.MoveNext())
         {
             var pair = enumer.Current;
-            var rUI = pair.Value;
-            rUI.update(elapsedTime);
+            var afterImage = pair.Value;
+            afterImage.update(elapsedTime);
         }
     }
 
@@ -281,11 +281,11 @@ public class AfterImage
 
             MeshFilter meshFilter = meshGo.AddComponent<MeshFilter>();
             meshFilter.mesh = mesh;
-            MeshRenderer meshRenderer_ = meshGo.AddComponent<MeshRenderer>();
-            meshRenderer_.material = GetMaterial(_renderList[i].sharedMaterial) ;
+            MeshRenderer meshRenderer = meshGo.AddComponent<MeshRenderer>();
+            meshRenderer.material = GetMaterial(_renderList[i].sharedMaterial) ;
 
             var newInf = new ImageInfo();
-            newInf.meshRender = meshRenderer_;
+            newInf.meshRender = meshRenderer;
             imList.Add(newInf);
         }
         _meshGoList.Add(imList);
@@ -294,7 +294,7 @@ public class AfterImage
     Material GetMaterial(Material mat)
     {
         // A new material is made for every copy, carrying over only the source main texture.
-        Material newMat = new Material(CurShader as Shader);
+        Material newMat = new Material(CurShader);
         newMat.SetTexture("_MainTex", mat.mainTexture);
         if (newMat.HasProperty("_Color"))
         {

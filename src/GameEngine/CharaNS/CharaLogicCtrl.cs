@@ -688,7 +688,7 @@ namespace GameEngine.CharaNS
 			Vector3 vDeltaPos = _path[_currentWaypoint] - charPos;
 			// This frame's step; if it reaches or passes the waypoint, the character is placed on
 			// the waypoint instead.
-			Vector3 vDirEarly = vDeltaPos.normalized * _moveSpeed * deltaTime;
+			Vector3 vStep = vDeltaPos.normalized * _moveSpeed * deltaTime;
 			_moveDir = vDeltaPos.normalized;
 
 			bool bArrived = false;
@@ -708,7 +708,7 @@ namespace GameEngine.CharaNS
 				{
 					bArrived = true;
 				}
-                else if (vDirEarly.sqrMagnitude >= vDeltaPos.sqrMagnitude)
+                else if (vStep.sqrMagnitude >= vDeltaPos.sqrMagnitude)
                 {
 					_chara.SetPos(_path[_currentWaypoint]);
                     bArrived = true;
@@ -720,11 +720,11 @@ namespace GameEngine.CharaNS
 				// 位移
 				if (_charCtrl != null)
 				{
-					_chara.gameObject.transform.Translate(vDirEarly, Space.World);
+					_chara.gameObject.transform.Translate(vStep, Space.World);
 				}
 				else
 				{
-					_chara.SetPos(charPos + vDirEarly);
+					_chara.SetPos(charPos + vStep);
 				}
 				
 			}
@@ -807,20 +807,20 @@ namespace GameEngine.CharaNS
 
 			if (_hoverHeight > 0 || _hSpeed > 0)
 			{
-				float move_time = _gravity * Time.deltaTime;
+				float speed_step = _gravity * Time.deltaTime;
                 
 				// While hovering and not rising, the character falls at 1/25 of gravity.
 				if (_hoverTime > 0 && _hSpeed <= 0)
 				{
-                    _hSpeed -= move_time/25;
+                    _hSpeed -= speed_step/25;
 				}
 				else if (_flyHeight == 0)
 				{
-					_hSpeed -= move_time;
+					_hSpeed -= speed_step;
                 }
 				else if (_hSpeed > 0 && _hoverHeight < _flyHeight)
 				{
-					_hSpeed += move_time;
+					_hSpeed += speed_step;
                 }
 				else if (_hSpeed > 0 && _hoverHeight >= _flyHeight)
                 {
@@ -828,7 +828,7 @@ namespace GameEngine.CharaNS
                 }
 				else
 				{
-					_hSpeed -= 2*move_time;
+					_hSpeed -= 2*speed_step;
 				}
 
 				_hoverHeight += _hSpeed * Time.deltaTime;
