@@ -33,11 +33,11 @@ namespace GameEngine.LoadSys {
 
         public void destroy() {
             _isInited = false;
-            _flag = false;
+            _isReady = false;
         }
 
         private bool _isInited = false;
-        private bool _flag = false;
+        private bool _isReady = false;
         private Dictionary<string, byte[]> luaPathDict = new Dictionary<string,byte[]>();
         private List<string> pathList = new List<string>();
 
@@ -47,7 +47,7 @@ namespace GameEngine.LoadSys {
             }
             //真机禁用这个
             if (Application.platform == RuntimePlatform.WindowsPlayer) {
-                _flag = true;
+                _isReady = true;
                 return;
             }
 
@@ -82,7 +82,7 @@ namespace GameEngine.LoadSys {
                 br.Close();
                 ms.Close();
                 _isInited = true;
-                _flag = true;
+                _isReady = true;
                
             }
             else {
@@ -150,13 +150,12 @@ namespace GameEngine.LoadSys {
                     data = File.ReadAllBytes(filepath);
                 }
             }
-            string result = data == null ? null : Encoding.Default.GetString(data);
-            return result;
+            return data == null ? null : Encoding.Default.GetString(data);
         }
 
 
         public bool getInitState() {
-            return _flag;
+            return _isReady;
         }
     }
 }
