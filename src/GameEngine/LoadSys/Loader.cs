@@ -214,14 +214,14 @@ namespace GameEngine.LoadSys
                         int endIdx = loadTask.filePath.IndexOf(".assetbundle");
                         int length = endIdx - nameIdx;
                         string assetName = loadTask.filePath.Substring(nameIdx, length);
-                        AssetBundleRequest rr = loadTask.assetBundle.LoadAssetAsync(assetName);
-                        yield return rr;
-                        if (rr.isDone && null != rr.asset)
+                        AssetBundleRequest assetRequest = loadTask.assetBundle.LoadAssetAsync(assetName);
+                        yield return assetRequest;
+                        if (assetRequest.isDone && null != assetRequest.asset)
                         {
                             // bundle不是依赖资产并且是需要缓存的，不是音频，直接Unload。
-                            if (!loadTask.is_load_dep && loadTask.need_cache_res && !(rr.asset is AudioClip))
+                            if (!loadTask.is_load_dep && loadTask.need_cache_res && !(assetRequest.asset is AudioClip))
                             {
-                                loadTask.asset = rr.asset;
+                                loadTask.asset = assetRequest.asset;
                                 loadTask.assetBundle = null;
                                 ab_request.assetBundle.Unload(false);
 
