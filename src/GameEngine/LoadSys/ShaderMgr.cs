@@ -57,23 +57,23 @@ namespace GameEngine.LoadSys
 
         public Shader FindShader(string shaderName)
         {
-            Shader m = null;
+            Shader shader = null;
 
             // Lookup order: the loaded ShaderList first, then the engine's Shader.Find, then the
             // default shader. The result is null if the default is also missing from the list.
-            if (!_shaderDict.TryGetValue(shaderName, out m)) {
+            if (!_shaderDict.TryGetValue(shaderName, out shader)) {
                 // 这一种情况应该处理，让策划去加入到shaderlist文件中
                 Utils.Logger.Warning("在ShaderList中找不到shader：{0}", shaderName);
 
-                m = Shader.Find(shaderName);
-                if (null == m) {
+                shader = Shader.Find(shaderName);
+                if (null == shader) {
                     // The default is taken only from the list, never from Shader.Find, so it stays
                     // null until InitShaders has succeeded.
-                    _shaderDict.TryGetValue(_DefaultShaderName, out m);
+                    _shaderDict.TryGetValue(_DefaultShaderName, out shader);
                     Utils.Logger.Error("找不到shader：{0}，使用默认的shader【{1}】代替", shaderName, _DefaultShaderName);
                 }
             }
-            return m;
+            return shader;
         }
 
         /// <summary>
