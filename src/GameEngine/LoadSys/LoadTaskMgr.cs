@@ -136,9 +136,7 @@ namespace GameEngine.LoadSys
 			if (m_AssetBundleManifest != null)
 			{
 				// 同时获取依赖的子依赖项
-				string[] deps = m_AssetBundleManifest.GetAllDependencies(filePath);
-
-				return deps;
+				return m_AssetBundleManifest.GetAllDependencies(filePath);
 			}
 			else
 			{
@@ -187,8 +185,7 @@ namespace GameEngine.LoadSys
 			// task just gains the callback.
 			if (!exist_load_task)
 			{
-				string[] deps = null;
-				deps = GetABDepList(filePath);
+				string[] deps = GetABDepList(filePath);
 				loadTask.depList = deps;
 
 				if (deps != null && deps.Length > 0)
