@@ -9,7 +9,7 @@ namespace GameEngine.LoadSys
 {
     public class ResMgr
     {
-        private class TempInfo {
+        private class CacheRefInfo {
             public string name;
             public int cache_num;
             public int dep_num;
@@ -144,8 +144,7 @@ namespace GameEngine.LoadSys
             // UpdateLoadTasks once is_gc_time turns false, with their original callback, priority
             // and autoload flag.
             if (is_gc_time && !CachePool.instance.IsGCLoad(filePath)) {
-                GC_Cache_LoadInfo temp;
-                temp = new GC_Cache_LoadInfo();
+                GC_Cache_LoadInfo temp = new GC_Cache_LoadInfo();
                 temp.filePath = filePath;
                 temp.callback = callback;
                 temp.priority = priority;
@@ -327,8 +326,7 @@ namespace GameEngine.LoadSys
             if (force_clear || CachePool.instance.cache_dispose_cnt >= 30) {
                 Logger.Warning("UnloadUnusedReses cache_dispose_cnt:{0}", CachePool.instance.cache_dispose_cnt);
                 CachePool.instance.cache_dispose_cnt = 0;
-                AsyncOperation ao = Resources.UnloadUnusedAssets();
-                yield return ao;
+                yield return Resources.UnloadUnusedAssets();
             }
             EventDispatcher.TriggerLuaEvent("UNLOAD_RES", false);
             yield return true;
@@ -341,10 +339,10 @@ namespace GameEngine.LoadSys
 
         public string[] GetResCacheArray(int sort_type) {
             List<string> strList = new List<string>();
-            List<TempInfo> temp_list = new List<TempInfo>();
+            List<CacheRefInfo> temp_list = new List<CacheRefInfo>();
 
             foreach (KeyValuePair<object, CacheItem> kvPair in CachePool.instance._pool) {
-                var tempInfo = new TempInfo();
+                var tempInfo = new CacheRefInfo();
                 // Keys that are not strings become null names here.
                 tempInfo.name = kvPair.Key as string;
                 tempInfo.cache_num = kvPair.Value.cache.cacheRefCount;
@@ -357,38 +355,38 @@ namespace GameEngine.LoadSys
             // ascending, 5 by dep refs descending, 6 ascending. Any other value keeps the pool's
             // enumeration order.
             if (sort_type == 1) {
-                temp_list.Sort((TempInfo a, TempInfo b) => {
+                temp_list.Sort((CacheRefInfo a, CacheRefInfo b) => {
                     return a.name.CompareTo(b.name);
                 });
             }
             else if (sort_type == 2) {
-                temp_list.Sort((TempInfo a, TempInfo b) => {
+                temp_list.Sort((CacheRefInfo a, CacheRefInfo b) => {
                     return b.name.CompareTo(a.name);
                 });
             }
             else if (sort_type == -3) {
-                temp_list.Sort((TempInfo a, TempInfo b) => {
+                temp_list.Sort((CacheRefInfo a, CacheRefInfo b) => {
                     return b.cache_num.CompareTo(a.cache_num);
                 });
             }
             else if (sort_type == 4) {
-                temp_list.Sort((TempInfo a, TempInfo b) => {
+                temp_list.Sort((CacheRefInfo a, CacheRefInfo b) => {
                     return a.cache_num.CompareTo(b.cache_num);
                 });
             }
             else if (sort_type == 5) {
-                temp_list.Sort((TempInfo a, TempInfo b) => {
+                temp_list.Sort((CacheRefInfo a, CacheRefInfo b) => {
                     return b.dep_num.CompareTo(a.dep_num);
                 });
 
             }
             else if (sort_type == 6) {
-                temp_list.Sort((TempInfo a, TempInfo b) => {
+                temp_list.Sort((CacheRefInfo a, CacheRefInfo b) => {
                     return a.dep_num.CompareTo(b.dep_num);
                 });
             }
 
-            foreach (TempInfo cur in temp_list) {
+            foreach (CacheRefInfo cur in temp_list) {
                 strList.Add(cur.name);
             }
 
