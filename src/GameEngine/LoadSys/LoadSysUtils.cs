@@ -29,7 +29,7 @@ namespace GameEngine.LoadSys
 
         // 两个优先级中较低的一个
         public static LoadPriority ToLowerPriority(LoadPriority a, LoadPriority b) {
-            return (int)a <= (int)b ? a : b;
+            return a <= b ? a : b;
         }
     }
 }
