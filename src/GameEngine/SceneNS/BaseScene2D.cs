@@ -130,7 +130,7 @@ namespace GameEngine.SceneNS
 			_sceneGO = GameObject.Instantiate(result.asset) as GameObject;
 			
 			Transform trans =_sceneGO.transform.FindChild(string.Format("map2d_{0}_tx", _sceneID));
-			if( (bool)trans )
+			if( trans )
 			{
 				_sceneFx = trans.gameObject;
 			}

@@ -411,7 +411,7 @@ namespace GameEngine.SceneNS
 			_sceneGO = GameObject.Instantiate(result.asset) as GameObject;
 			
 			Transform trans =  _sceneGO.transform.Find("scene/static");
-			if( (bool)trans )
+			if( trans )
 			{
 				_sceneStatic = trans.gameObject;
 			}
