@@ -52,13 +52,13 @@ namespace GameEngine.SceneNS {
                 return;
 
             for (Int32 i = 0; i < child_cnt; ++i) {
-                Transform sk_t = child_trans[i];
-                if (null == sk_t) {
+                Transform child = child_trans[i];
+                if (null == child) {
                     continue;
                 }
-                GameObject go = sk_t.gameObject;
+                GameObject go = child.gameObject;
 
-                Vector3 viewpos = mGameCamera.WorldToViewportPoint(sk_t.position);
+                Vector3 viewpos = mGameCamera.WorldToViewportPoint(child.position);
                 // For a perspective camera, z of 0 or less means the point is behind the camera,
                 // where x and y cannot be trusted.
                 bool need_activate = ((mGameCamera.orthographic || viewpos.z > 0) && (viewpos.x > min_x_bound && viewpos.x < max_x_bound && viewpos.y > min_y_bound && viewpos.y < max_y_bound));

@@ -55,22 +55,22 @@ namespace GameEngine.SceneNS {
             if (need_update == false)
                 return;
             for (Int32 i = 0; i < child_cnt; ++i) {
-                Transform sk_t = child_trans[i];
-                if (null == sk_t) {
+                Transform child = child_trans[i];
+                if (null == child) {
                     continue;
                 }
                 // The camera's own offset is subtracted. With defaults, a child 22 away gives
                 // 22-18=4 < 5 and is shown; 23 gives 5 and is hidden.
-                float dist = Vector3.Distance(mGameCamera.transform.position, sk_t.position) - camera_len;
+                float dist = Vector3.Distance(mGameCamera.transform.position, child.position) - camera_len;
                 bool need_activate = dist < hide_dist;
                 if (need_activate) {
-                    if (!sk_t.gameObject.activeSelf) {
-                        sk_t.gameObject.SetActive(true);
+                    if (!child.gameObject.activeSelf) {
+                        child.gameObject.SetActive(true);
                     }
                 }
                 else {
-                    if (sk_t.gameObject.activeSelf) {
-                        sk_t.gameObject.SetActive(false);
+                    if (child.gameObject.activeSelf) {
+                        child.gameObject.SetActive(false);
                     }
                 }
             }
