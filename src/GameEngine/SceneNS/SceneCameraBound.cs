@@ -24,7 +24,7 @@ namespace GameEngine.SceneNS {
                 Debug.LogError("重复创建场景摄像机检测体" + data_index);
                 return;
             }
-            GameObject go = new GameObject(string.Format("SceneCameraBound"));
+            GameObject go = new GameObject("SceneCameraBound");
             SceneCameraBound bound = go.AddComponent<SceneCameraBound>();
             bound.Init(data_index, pos, radius, trigger_in_func, trigger_out_func, lua_self);
             _goDic[data_index] = go;
