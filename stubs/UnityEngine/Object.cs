@@ -56,7 +56,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { }
 
         /// <summary>Copies an asset (Material, Mesh, ...) field by field; GameObject and Component copy their hierarchy.</summary>
-        internal virtual Object Clone() { return (Object)MemberwiseCloneWithId(); }
+        internal virtual Object Clone() { return MemberwiseCloneWithId(); }
 
         Object MemberwiseCloneWithId()
         {
