@@ -211,7 +211,7 @@ namespace GameEngine.LoadSys
                     if (loadTask.autoload_asset && _loadTask.IsAllDepLoaded()) {
                         LoadSysUtils.DebugLog("Loader[{1}] 加载完毕开始解析：{0}", LoadSysUtils.LoadSysSrc.Loader, realFilePath, uid);
                         int nameIdx = loadTask.filePath.LastIndexOf("/") + 1;
-                        int endIdx = loadTask.filePath.IndexOf(".assetbundle");
+                        int endIdx = loadTask.filePath.IndexOf(Global.ABFilePostfix);
                         int length = endIdx - nameIdx;
                         string assetName = loadTask.filePath.Substring(nameIdx, length);
                         AssetBundleRequest assetRequest = loadTask.assetBundle.LoadAssetAsync(assetName);
