@@ -211,17 +211,17 @@ namespace GameEngine.LoadSys
                     if (loadTask.autoload_asset && _loadTask.IsAllDepLoaded()) {
                         LoadSysUtils.DebugLog("Loader[{1}] 加载完毕开始解析：{0}", LoadSysUtils.LoadSysSrc.Loader, realFilePath, uid);
                         int nameIdx = loadTask.filePath.LastIndexOf("/") + 1;
-                        int endIdx = loadTask.filePath.IndexOf(".assetbundle");
+                        int endIdx = loadTask.filePath.IndexOf(Global.ABFilePostfix);
                         int length = endIdx - nameIdx;
                         string assetName = loadTask.filePath.Substring(nameIdx, length);
-                        AssetBundleRequest rr = loadTask.assetBundle.LoadAssetAsync(assetName);
-                        yield return rr;
-                        if (rr.isDone && null != rr.asset)
+                        AssetBundleRequest assetRequest = loadTask.assetBundle.LoadAssetAsync(assetName);
+                        yield return assetRequest;
+                        if (assetRequest.isDone && null != assetRequest.asset)
                         {
                             // bundle不是依赖资产并且是需要缓存的，不是音频，直接Unload。
-                            if (!loadTask.is_load_dep && loadTask.need_cache_res && !(rr.asset is AudioClip))
+                            if (!loadTask.is_load_dep && loadTask.need_cache_res && !(assetRequest.asset is AudioClip))
                             {
-                                loadTask.asset = rr.asset;
+                                loadTask.asset = assetRequest.asset;
                                 loadTask.assetBundle = null;
                                 ab_request.assetBundle.Unload(false);
 
