@@ -11,10 +11,10 @@ public class MovingJoystick
     {
         // The arguments are (x, y), so 0 points along +y and the angle grows toward +x. For
         // example, axis (1, 0) gives 90 degrees.
-        float n = Mathf.Atan2(joystickAxis.x, joystickAxis.y);
+        float angle = Mathf.Atan2(joystickAxis.x, joystickAxis.y);
         if (inDegree)
-            return n * 57.29578f;
+            return angle * Mathf.Rad2Deg;
         else
-            return n;
+            return angle;
     }
 }
