@@ -45,8 +45,7 @@ namespace GameEngine.Utils {
         /// not 0.
         /// </summary>
         public static int GetLayerMask(String name) {
-            int layerMask = 1 << LayerMask.NameToLayer(name);
-            return layerMask;
+            return 1 << LayerMask.NameToLayer(name);
         }
     }
 }
