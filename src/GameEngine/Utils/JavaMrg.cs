@@ -813,7 +813,7 @@ namespace GameEngine.Utils
         {
             this.draw_tex = io_tex;
             this.drawFlag = 2;
-            this.rect = new Rect((float)destx, (float)desty, (float)width, (float)height);
+            this.rect = new Rect(destx, desty, width, height);
             this.draw_step = 0;
         }
 
