@@ -79,8 +79,8 @@ namespace GameEngine.MyDownloader
 				unzip_state = 1;
 				string directoryName = string.Empty;
 				string pathToDirectory = string.Empty;
-				string fileNameA = Path.GetFileName(theEntry.FileName);
-				if (fileNameA != String.Empty)
+				string entryFileName = Path.GetFileName(theEntry.FileName);
+				if (entryFileName != String.Empty)
 				{
 					bool entryInRoot;
 					try
