@@ -92,16 +92,16 @@ namespace GameEngine.Utils
         {
             if (astarReady && AstarPath.active != null)
             {
-                NNConstraint m_NNConstraint = new NNConstraint();
+                NNConstraint constraint = new NNConstraint();
 
                 if (curGG != null)
                 {
                     // clampedPosition is the query point moved onto the nearest node.
-                    return curGG.GetNearestForce(point, m_NNConstraint).clampedPosition;
+                    return curGG.GetNearestForce(point, constraint).clampedPosition;
                 }
                 else
                 {
-                    return AstarPath.active.GetNearest(point, m_NNConstraint).clampedPosition;
+                    return AstarPath.active.GetNearest(point, constraint).clampedPosition;
                 }
             }
 
