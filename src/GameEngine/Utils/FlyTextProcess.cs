@@ -70,16 +70,16 @@ namespace GameEngine.Utils
         private static void finishLoadTex(Texture data, Texture alpha)
         {
             // FlyIconSprite gets the atlas size in pixels before any icon is added.
-            FlyIconSprite.setTexSize(((Texture)data).width, ((Texture)data).height);
-            _sharedMat.mainTexture = (Texture)data;
+            FlyIconSprite.setTexSize(data.width, data.height);
+            _sharedMat.mainTexture = data;
 
             _flyIconGo = new GameObject("FlyIcon");
             _flyIconGo.transform.position = new Vector3(0, 0, -99);
             _flyIconGo.transform.rotation = Quaternion.identity;
             _flyIconGo.transform.localScale = Vector3.one;
             _flyIconGo.layer = LayerMask.NameToLayer("UIEffect");
-            MeshFilter file = (MeshFilter)_flyIconGo.AddComponent(typeof(MeshFilter));
-            _icon_mesh = file.mesh;
+            MeshFilter filter = (MeshFilter)_flyIconGo.AddComponent(typeof(MeshFilter));
+            _icon_mesh = filter.mesh;
             _flyIconGo.AddComponent<MeshRenderer>();
             _flyIconGo.GetComponent<Renderer>().material = _sharedMat;
         }
@@ -180,8 +180,8 @@ namespace GameEngine.Utils
                 }
                 
                 int length = 0;
-                int count2 = _iconList.Count;
-                for (int i = 0; i < count2; i++)
+                int iconCount = _iconList.Count;
+                for (int i = 0; i < iconCount; i++)
                 {
                     FlyIconSprite sp = _iconList[i];
                     // A hidden sprite is skipped but keeps slot i, so slots stay aligned with list
@@ -190,7 +190,7 @@ namespace GameEngine.Utils
                     fillVertex(sp, length + i);
                     validnum++;
                 }
-                length = length + count2;
+                length = length + iconCount;
             }
             // Clear first, so that assigning fewer vertices cannot leave triangles pointing past
             // the new vertex count.
@@ -296,8 +296,8 @@ namespace GameEngine.Utils
             _color = color;
             _size = size;
 
-            MeshFilter file = (MeshFilter)_textGo.AddComponent(typeof(MeshFilter));
-            _text_mesh = file.mesh;
+            MeshFilter filter = (MeshFilter)_textGo.AddComponent(typeof(MeshFilter));
+            _text_mesh = filter.mesh;
             _textGo.AddComponent<MeshRenderer>();
             _textGo.GetComponent<Renderer>().material =FlyTextProcess.dynFont.material;
 
