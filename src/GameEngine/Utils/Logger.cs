@@ -233,8 +233,8 @@ namespace GameEngine.Utils {
         static private string GetStackInfo() {
             var st = new StackTrace(true);
             if (st.FrameCount > 2) {
-                StackFrame st2 = st.GetFrame(2);
-                var method = st2.GetMethod();
+                StackFrame frame = st.GetFrame(2);
+                var method = frame.GetMethod();
                 return string.Format("{0}.{1}(): ",method.ReflectedType.Name,method.Name);
             }
             return "StackInfo";
@@ -244,7 +244,7 @@ namespace GameEngine.Utils {
 
             // Drops a message identical to any of the last 10 logged. Identical messages are
             // skipped even when they are legitimate repeats.
-            if (Logger.HashString(message))
+            if (Logger.IsRecentRepeat(message))
             {
                 return;
             }
@@ -257,29 +257,29 @@ namespace GameEngine.Utils {
 
             // The timestamp is added after the duplicate check, so the check compares messages
             // without time.
-            string _message = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss,fff") + message;
-            m_logWriter.WriteLog(_message, level, writeEditorLog);
+            string stampedMessage = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss,fff") + message;
+            m_logWriter.WriteLog(stampedMessage, level, writeEditorLog);
         }
         
         static private int MAX_CACHE_QUEUE_NUM = 10;
-        static private Queue<string> hashqueue = null;
+        static private Queue<string> recentMessages = null;
 
-        static private bool HashString(string str)
+        static private bool IsRecentRepeat(string str)
         {
-            if (hashqueue == null)
+            if (recentMessages == null)
             {
-                hashqueue = new Queue<string>();
+                recentMessages = new Queue<string>();
             }
 
-            if (hashqueue.Contains(str))
+            if (recentMessages.Contains(str))
             {
                 return true;
             }
 
-            hashqueue.Enqueue(str);
-            while (hashqueue.Count > MAX_CACHE_QUEUE_NUM)
+            recentMessages.Enqueue(str);
+            while (recentMessages.Count > MAX_CACHE_QUEUE_NUM)
             {
-                hashqueue.Dequeue();
+                recentMessages.Dequeue();
             }
             return false;
         }
@@ -318,9 +318,8 @@ namespace GameEngine.Utils {
                     break;
             }
 
-            // Same test as (CurrentLogLevels & level) == level. The message is passed only when
-            // that level's bit is enabled.
-            if ((int)level == ((int)CurrentLogLevels & (int)level))
+            // The message is passed only when that level's bit is enabled.
+            if ((CurrentLogLevels & level) == level)
             {
                 // writeEditorLog is false because the message already came from Unity's console.
                 Log((" [SYS_" + level + "]: " + message + '\n' + stackTrace), level, false);
