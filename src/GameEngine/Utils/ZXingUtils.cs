@@ -17,7 +17,7 @@ namespace GameEngine.Utils
         /// </summary>
         static string _lastEncodeText = string.Empty;
         static Texture2D encoded;
-        static Texture2D encoded_;
+        static Texture2D cropped;
 
         static Color32[] Encode(string textForEncoding, int width, int height)
         {
@@ -38,8 +38,8 @@ namespace GameEngine.Utils
         {
             // Always the same Texture2D instance, so anyone holding it sees new content after a
             // call with different text.
-            if (textForEncoding == _lastEncodeText && encoded_ != null)
-                return encoded_;
+            if (textForEncoding == _lastEncodeText && cropped != null)
+                return cropped;
 
             // Recreated after every new encode because it is cleared below.
             if (encoded == null)
@@ -53,32 +53,32 @@ namespace GameEngine.Utils
             int sidewidth = 30;
             int upwidth = 30;
 
-            if (encoded_ == null)
+            if (cropped == null)
             {
                 int width = encoded.width - sidewidth * 2;
                 int height = encoded.height - upwidth * 2;
-                encoded_ = new Texture2D(width, height);
+                cropped = new Texture2D(width, height);
             }
             
-            var pd = encoded.GetPixels32();
-            Color32[] pd_ = encoded_.GetPixels32();
-            for (int i = 0;i < encoded_.height;i++)
+            var pixels = encoded.GetPixels32();
+            Color32[] croppedPixels = cropped.GetPixels32();
+            for (int i = 0;i < cropped.height;i++)
             {
-                for (int j=0;j < encoded_.width;j++)
+                for (int j=0;j < cropped.width;j++)
                 {
-                    int index_ = i * encoded_.width + j;
+                    int croppedIndex = i * cropped.width + j;
                     // Crop row i, column j reads source pixel (i+30)*256 + (j+30).
                     int index = sidewidth + i * encoded.width+ j+ encoded.width* upwidth;
-                    pd_[index_] = pd[index];
+                    croppedPixels[croppedIndex] = pixels[index];
                 }
             }
-            encoded_.SetPixels32(pd_);
-            encoded_.Apply();
+            cropped.SetPixels32(croppedPixels);
+            cropped.Apply();
 
             Object.Destroy(encoded);
             encoded = null;
             _lastEncodeText = textForEncoding;
-            return encoded_;
+            return cropped;
         }
     }
 }
