@@ -176,8 +176,8 @@ namespace GameEngine.Utils
                 if(!FileUtils.IsFileExists(savePath)){
                     FileUtils.DeleteFile(savePath);
                     using (FileStream fs = System.IO.File.Open(savePath, FileMode.CreateNew)) {
-                        BinaryWriter stream = new BinaryWriter(fs);
-                        stream.Write(bytes);
+                        BinaryWriter writer = new BinaryWriter(fs);
+                        writer.Write(bytes);
                     }
                 }
             } catch (System.Exception) {
@@ -192,8 +192,8 @@ namespace GameEngine.Utils
             byte[] bytes = new byte[1];
             try {
                 using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read)) {
-                    BinaryReader read = new BinaryReader(fs);
-                    bytes = read.ReadBytes((int)fs.Length);
+                    BinaryReader reader = new BinaryReader(fs);
+                    bytes = reader.ReadBytes((int)fs.Length);
                 }
             } catch (Exception) {
             }
